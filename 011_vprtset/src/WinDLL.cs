@@ -15,7 +15,7 @@ namespace vprtset
         static extern void bRegisterApplication(StringBuilder ExeName, StringBuilder FullExeName, int ShowErr, MulticastDelegate callback, StringBuilder sVersion, StringBuilder sBuild);
         
         [DllImport("vpsusb.dll")]
-        static extern StringBuilder GetDeviceName();
+        static extern IntPtr GetDeviceName();
 
         [DllImport("vpsusb.dll")]
         public static extern int VpsGetConfig(string lpAppName, string lpKeyName, string lpDefault,
@@ -55,7 +55,7 @@ namespace vprtset
             {
                 StringBuilder strName = new StringBuilder(100);
                 strName.Remove(0, strName.Length);
-                strName.Append(GetDeviceName());
+                strName.Append(Marshal.PtrToStringAnsi(GetDeviceName()));
                 DeviceName = Convert.ToString(strName);
             }
             catch

@@ -1,0 +1,13 @@
+# VPsign: `make` builds every program into bin/ (the install folder); `make test` also runs the tests.
+NUGET ?= $(HOME)/.nuget/packages
+XUNIT = $(NUGET)/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
+
+all:
+	$(MAKE) -C stubs BIN=$(CURDIR)/bin
+	dotnet build VPsign.sln -nologo -v q
+	cp config.ini bin/config.ini
+
+test: all
+	xvfb-run -a mono $(XUNIT) tests/bin/VPsign.Tests.dll -parallel none
+
+.PHONY: all test

@@ -1,0 +1,127 @@
+/* Stand-in for vpsusb.dll, the VPad driver and agent library (libvpsusb.so).
+   A plain device stand-in: it answers the calls the suite makes from config.ini
+   beside the programs (VPSIGN_CONFIG may name another file) and its [StandIn]
+   section, which describes the stand-in pad. Messages go to vpsusb.log beside
+   the settings file. */
+#include <stdarg.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <time.h>
+#include "../common/ini.h"
+
+typedef void (*callback_t)(int cmd, int p1, int p2, const char *from_app);
+
+static callback_t app_callback;
+
+const char *config_path(void)
+{
+	static char path[4400];
+	const char *env = getenv("VPSIGN_CONFIG");
+	if (env && *env)
+		return env;
+	snprintf(path, sizeof path, "%sconfig.ini", lib_dir());
+	return path;
+}
+
+/* a file beside the settings file */
+static void beside_config(char *path, size_t n, const char *name)
+{
+	const char *cfg = config_path(), *s = strrchr(cfg, '/');
+	snprintf(path, n, "%.*s%s", s ? (int)(s - cfg + 1) : 0, cfg, name);
+}
+
+static const char *standin(const char *key, const char *def)
+{
+	static char buf[8][1024];
+	static int next;
+	char *b = buf[next++ & 7];
+	ini_get("StandIn", key, def, b, sizeof buf[0], config_path());
+	return b;
+}
+
+/* ---- settings ---- */
+
+int VpsGetConfig(const char *section, const char *key, const char *def, char *buf, int size)
+{
+	return ini_get(section, key, def, buf, size, config_path());
+}
+
+typedef struct pending { char *section, *key, *value; struct pending *next; } pending_t;
+static pending_t *batch, **batch_end = &batch;
+static int batching;
+
+void StartWriteIni(int restart)
+{
+	(void)restart;
+	batching = 1;
+}
+
+void VpsSetConfig(const char *section, const char *key, const char *value)
+{
+	pending_t *p;
+	if (!batching) {
+		ini_put(section, key, value, config_path());
+		return;
+	}
+	p = calloc(1, sizeof *p);
+	p->section = strdup(section ? section : "");
+	p->key = key ? strdup(key) : NULL;
+	p->value = value ? strdup(value) : NULL;
+	*batch_end = p;
+	batch_end = &p->next;
+}
+
+/* the batch lands in the named file (the settings file when none is named) */
+void StopWriteIni(const char *ini_path)
+{
+	const char *path = ini_path && *ini_path ? ini_path : config_path();
+	while (batch) {
+		pending_t *p = batch;
+		ini_put(p->section, p->key, p->value, path);
+		batch = p->next;
+		free(p->section); free(p->key); free(p->value); free(p);
+	}
+	batch_end = &batch;
+	batching = 0;
+}
+
+/* ---- messages ---- */
+
+void PutMessage(int level, const char *msg)
+{
+	char path[4400];
+	FILE *f;
+	time_t now = time(NULL);
+	char stamp[32];
+	beside_config(path, sizeof path, "vpsusb.log");
+	f = fopen(path, "a");
+	if (!f)
+		return;
+	strftime(stamp, sizeof stamp, "%Y-%m-%d %H:%M:%S", localtime(&now));
+	fprintf(f, "%s [%d] %s\n", stamp, level, msg ? msg : "");
+	fclose(f);
+}
+
+/* ---- the device ---- */
+
+const char *GetDeviceName(void)
+{
+	return standin("DeviceName", "MelteZa VPad");
+}
+
+void bRegisterApplication(const char *exe, const char *full_exe, int show_err, callback_t callback,
+	const char *version, const char *build)
+{
+	char msg[1024];
+	(void)show_err;
+	app_callback = callback;
+	snprintf(msg, sizeof msg, "registered %s (%s) %s.%s", exe ? exe : "", full_exe ? full_exe : "",
+		version ? version : "", build ? build : "");
+	PutMessage(3, msg);
+}
+
+void bUnRegisterApplication(void)
+{
+	app_callback = NULL;
+}
