@@ -6,6 +6,7 @@ all:
 	$(MAKE) -C stubs BIN=$(CURDIR)/bin
 	dotnet build VPsign.sln -nologo -v q
 	cp config.ini bin/config.ini
+	cp -p stubs/tools/* bin/
 
 test: all
 	xvfb-run -a mono $(XUNIT) tests/bin/VPsign.Tests.dll -parallel none

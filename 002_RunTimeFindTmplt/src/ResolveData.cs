@@ -55,7 +55,7 @@ namespace RunTimeFindTmplt
                 return false;
             }
 
-            if (!IniFileHndl.IsTextFilesValid(out faultyTxetFile))
+            if (!IniFileHndl.IsTextFilesValid(ref faultyTxetFile))
             {
                 WinDLL.PutMessage(MsgTypes.Error, WinDLL.frmtDebugMessage(String.Format("ResolveDataIniFile: TextFile-{0} is invalid (do not contains charset: ansi://hebrew:) ", faultyTxetFile)));
                 return false;
@@ -293,7 +293,7 @@ namespace RunTimeFindTmplt
                         Ymax = Convert.ToInt32(Ymax * WinDLL.scaleYVal);
                     }
 
-                    if (IniFileHndl.searchTextCoards(pgNum, TrigWord, out xOut, out yOut))
+                    if (IniFileHndl.searchTextCoards(pgNum, TrigWord, ref xOut, ref yOut))
                     {
                         int Xmin1 = xOut + Xmin;
                         int Ymin1 = yOut + Ymin;
@@ -620,7 +620,7 @@ namespace RunTimeFindTmplt
                         int Xmax = Convert.ToInt32(xmlWordData.SelectSingleNode("./Xmax").InnerText);
                         int Ymax = Convert.ToInt32(xmlWordData.SelectSingleNode("./Ymax").InnerText);
                         int xOut = -1, yOut = -1;
-                        if (IniFileHndl.searchTextCoards(pageNum, TrigWord, out xOut, out yOut))
+                        if (IniFileHndl.searchTextCoards(pageNum, TrigWord, ref xOut, ref yOut))
                         {
                             String docWord = IniFileHndl.searchTextFile(pageNum, xOut + Xmin, yOut + Ymin, xOut + Xmax, yOut + Ymax);
                             if (docWord != keyWordStr)
@@ -683,7 +683,7 @@ namespace RunTimeFindTmplt
         {
             int xOut = -1, yOut = -1;
 
-            bool res = IniFileHndl.searchTextCoards(1, keyWord, out xOut, out yOut);
+            bool res = IniFileHndl.searchTextCoards(1, keyWord, ref xOut, ref yOut);
 
             return res;
         }
