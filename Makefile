@@ -9,6 +9,6 @@ all:
 	cp -p stubs/tools/* bin/
 
 test: all
-	xvfb-run -a mono $(XUNIT) tests/bin/VPsign.Tests.dll -parallel none
+	xvfb-run -a mono $(XUNIT) tests/bin/VPsign.Tests.exe -parallel none
 
 .PHONY: all test

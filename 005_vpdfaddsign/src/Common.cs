@@ -20,7 +20,7 @@ namespace vpdfaddsign
         public static extern int VpsGetConfig(string lpAppName, string lpKeyName, string lpDefault, byte[] lpReturnedString, int nSize);
 
         [DllImport("vpsusb.dll", CharSet = CharSet.Ansi)]
-        public static extern StringBuilder GetDeviceName();
+        public static extern IntPtr GetDeviceName();
 
         [DllImport("vpsusb.dll", CharSet = CharSet.Ansi)]
         public static extern bool IsVPAD1000();

@@ -198,7 +198,7 @@ namespace vpdfaddsign
 
                     PDFLib1.SetOrigin(1);
 
-                    PDFLib1.DrawImage(Common.iYOff, Common.iXOff, iImgWidth, iImgHeight);
+                    PDFLib1.DrawImage(Common.iXOff, Common.iYOff, iImgWidth, iImgHeight);
 
                     PDFLib1.SaveToFile(sFile);
                 }

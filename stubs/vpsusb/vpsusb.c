@@ -8,6 +8,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include <sys/wait.h>
 #include "../common/ini.h"
 
 typedef void (*callback_t)(int cmd, int p1, int p2, const char *from_app);
@@ -124,4 +125,63 @@ void bRegisterApplication(const char *exe, const char *full_exe, int show_err, c
 void bUnRegisterApplication(void)
 {
 	app_callback = NULL;
+}
+
+int IsVPAD1000(void)
+{
+	return atoi(standin("VPAD1000", "0")) != 0;
+}
+
+/* ---- documents ---- */
+
+/* the signed PDF waiting for its signature, kept in [StandIn] SignPdfFile of the settings
+   file so that every program of the suite sees the same name */
+int GetSignPdfFileName(char *buf, unsigned int len)
+{
+	if (!buf || len == 0)
+		return 0;
+	snprintf(buf, len, "%s", standin("SignPdfFile", ""));
+	return buf[0] != 0;
+}
+
+void SetSignPdfFileName(const char *name)
+{
+	ini_put("StandIn", "SignPdfFile", name ? name : "", config_path());
+}
+
+/* ---- programs ---- */
+
+/* runs a command line (a quoted program and its arguments) and waits up to secs seconds;
+   programs named *.exe that are .NET assemblies run under mono */
+static int run_and_wait(const char *cmdline, int secs)
+{
+	char cmd[8192];
+	const char *exe = cmdline, *end;
+	int quoted, rc;
+	if (!cmdline || !*cmdline)
+		return 0;
+	while (*exe == ' ')
+		exe++;
+	quoted = *exe == '"';
+	if (quoted)
+		exe++;
+	end = quoted ? strchr(exe, '"') : strchr(exe, ' ');
+	if (!end)
+		end = exe + strlen(exe);
+	snprintf(cmd, sizeof cmd, "f=\"%.*s\"; [ -e \"$f\" ] || exit 127; shift 0; "
+		"if head -c2 \"$f\" | grep -q MZ; then set -- mono \"$f\"; else set -- \"$f\"; fi; "
+		"timeout %d \"$@\" %s", (int)(end - exe), exe, secs > 0 ? secs : 86400,
+		*end == '"' ? end + 1 : end);
+	rc = system(cmd);
+	return rc != -1 && WEXITSTATUS(rc) != 127;
+}
+
+int RunAndWait(const char *cmdline, int secs)
+{
+	return run_and_wait(cmdline, secs);
+}
+
+int RunHiddenAndWait(const char *cmdline, unsigned int secs)
+{
+	return run_and_wait(cmdline, (int)secs);
 }
