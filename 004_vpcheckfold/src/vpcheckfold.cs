@@ -11,6 +11,7 @@ using System.IO;
 using System.Data;
 using System.Security.Principal;
 using System.IO.Ports;
+using IniFileAccess = RunTimeDataManage;
 
 
 namespace vpcheckfold
@@ -152,9 +153,9 @@ namespace vpcheckfold
                     fi = new FileInfo(Common.sIniFile);
 
                     Common.sOutDir = fi.DirectoryName;
-                    if (Common.sOutDir[Common.sOutDir.Length-1] != '\\')
+                    if (Common.sOutDir[Common.sOutDir.Length-1] != '/')
                     {
-                        Common.sOutDir += "\\";
+                        Common.sOutDir += "/";
                     }
 
                 }
@@ -400,9 +401,9 @@ namespace vpcheckfold
                 InboxFolder = ExeFolder;
             }
 
-            if (InboxFolder[InboxFolder.Length-1] != '\\')
+            if (InboxFolder[InboxFolder.Length-1] != '/')
             {
-                InboxFolder += "\\";
+                InboxFolder += "/";
             }
 
             sLogFile = Path.Combine(InboxFolder, "vpcheckfold.log");
@@ -418,9 +419,9 @@ namespace vpcheckfold
             }
             else
             {
-                if (sCheckFolder[sCheckFolder.Length-1] != '\\')
+                if (sCheckFolder[sCheckFolder.Length-1] != '/')
                 {
-                    sCheckFolder += "\\";
+                    sCheckFolder += "/";
                 }
             }
 
