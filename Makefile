@@ -9,6 +9,6 @@ all:
 	cp -p stubs/tools/* bin/
 
 test: all
-	xvfb-run -a mono $(XUNIT) tests/bin/VPsign.Tests.exe -parallel none
+	xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) tests/bin/VPsign.Tests.exe -parallel none -noshadow
 
 .PHONY: all test

@@ -9,7 +9,6 @@ namespace VPsign.Tests
 {
     public class VpcheckfoldTests
     {
-        public VpcheckfoldTests() { Run.LoadProgramsFromBin(); }
 
         /// <summary>A monitored folder whose print program records the argument it is given.</summary>
         static Run Watched(string folder = "{dir}watch")

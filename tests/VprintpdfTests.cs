@@ -7,7 +7,6 @@ namespace VPsign.Tests
 {
     public class VprintpdfTests
     {
-        public VprintpdfTests() { Run.LoadProgramsFromBin(); }
 
         static Run WithPdf(string name, string settings = "")
         {

@@ -43,11 +43,11 @@ namespace ObviVo
         static void Main()
         {
             System.Diagnostics.Process[] allprc = System.Diagnostics.Process.GetProcessesByName("ObviVo");
-            if (allprc.Length > 1)
+            if (allprc.Length > 1 || !IsFirstInstance())
             {
                 Environment.Exit(0);
             }
-            WinDLL.ZalnovioRegApplication();
+            WinDLL.VpsRegApplication();
             Common.ConfigInit();
             sExePath = AppDomain.CurrentDomain.BaseDirectory;
             AddressBook = sExePath + "AddressBook.ini";
@@ -56,6 +56,26 @@ namespace ObviVo
             MainFrm = new Form1();
             Application.Run(MainFrm);
             Environment.Exit(0);
+        }
+
+        private static FileStream instanceLock;
+
+        /// <summary>
+        /// Whether no other ObviVo runs: Mono names every managed process after the runtime,
+        /// so the instances also hold a lock on a file of their own.
+        /// </summary>
+        private static bool IsFirstInstance()
+        {
+            instanceLock = new FileStream(Path.Combine(Path.GetTempPath(), "ObviVo.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                instanceLock.Lock(0, 1);
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         public static bool IsValidIP(string addr)

@@ -183,6 +183,7 @@ namespace ObviVo
                 case (int)Common.NetCmd:
                     Common.sNetRecvdCmd = VpsGetNetCmd();
                     Common.bNetCmdRecvd = true;
+                    iNetState = 1;
                     break;
 
                 case Common.SendAck:

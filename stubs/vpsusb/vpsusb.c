@@ -9,6 +9,8 @@
 #include <string.h>
 #include <time.h>
 #include <sys/wait.h>
+#include <pthread.h>
+#include <unistd.h>
 #include "../common/ini.h"
 
 typedef void (*callback_t)(int cmd, int p1, int p2, const char *from_app);
@@ -184,4 +186,63 @@ int RunAndWait(const char *cmdline, int secs)
 int RunHiddenAndWait(const char *cmdline, unsigned int secs)
 {
 	return run_and_wait(cmdline, (int)secs);
+}
+
+int VpsIsCitrixEnv(void)
+{
+	return 0;
+}
+
+/* ---- the agent's callbacks, made from the stand-in's own thread as the agent would ---- */
+
+typedef struct { int cmd, p1, p2; } posted_t;
+
+static void *deliver(void *arg)
+{
+	posted_t *p = arg;
+	usleep(50000);
+	if (app_callback)
+		app_callback(p->cmd, p->p1, p->p2, "VPSAGENT");
+	free(p);
+	return NULL;
+}
+
+static void post_callback(int cmd, int p1, int p2)
+{
+	pthread_t t;
+	posted_t *p = malloc(sizeof *p);
+	p->cmd = cmd; p->p1 = p1; p->p2 = p2;
+	if (pthread_create(&t, NULL, deliver, p) == 0)
+		pthread_detach(t);
+	else
+		free(p);
+}
+
+/* ---- network commands to the pad ---- */
+
+#define CB_NET_CMD 68
+
+static char net_reply[150];
+
+/* the pad acknowledges ("A") the echo and the system commands it knows, and answers
+   an error ("E") to any other; the reply is there when callback 68 comes */
+void SetNetCmd(const char *cmd)
+{
+	static const char *known[] = { "X", "*SBZ", "*SER", "*SFD", NULL };
+	int i, ok = 0;
+	for (i = 0; cmd && known[i]; i++)
+		ok |= strncmp(cmd, known[i], strlen(known[i])) == 0;
+	snprintf(net_reply, sizeof net_reply, "%s", ok ? "A" : "E");
+	{
+		char msg[256];
+		snprintf(msg, sizeof msg, "net command %s answered %s", cmd ? cmd : "", net_reply);
+		PutMessage(2, msg);
+	}
+	post_callback(CB_NET_CMD, 0, 0);
+}
+
+void GetNetCmd(char *buf)
+{
+	if (buf)
+		strcpy(buf, net_reply);
 }
