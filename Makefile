@@ -6,6 +6,8 @@ all:
 	$(MAKE) -C stubs BIN=$(CURDIR)/bin
 	dotnet build VPsign.sln -nologo -v q
 	cp config.ini bin/config.ini
+	cp RunTime.INI bin/RunTime.INI
+	cp RunTime.INI bin/RunTime.ini
 	cp -p stubs/tools/* bin/
 
 test: all

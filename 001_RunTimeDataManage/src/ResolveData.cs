@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using RunTimeFindTmplt;
 
 namespace RunTimeDataManage
 {
@@ -323,7 +324,6 @@ namespace RunTimeDataManage
                     {
                         retVal = 2;
                         string sigType = SigType.InnerText;
-                        MessageBox.Show("sigType= "+sigType);
                         switch (sigType)
                         {
                             case "Mandatory":
@@ -771,6 +771,18 @@ namespace RunTimeDataManage
                 actStartCard = Convert.ToBoolean(actCardNode.InnerText);
             }
             WinDLL.sigWizInitState();
+            //export group data back to session
+            XmlDocument ddOutXmlDocm = new XmlDocument();//the out XML file we are going to use to create the data xml
+            ddOutXmlDocm = ((XmlDocument)XmlDoc.Clone());
+            if (tmpltVer == "2.0")
+            {
+                LoadSessionDataFrmXmlGropuDataV20(ddOutXmlDocm);
+                //add name propty
+                if (bGroupMode)
+                {
+                    WinDLL.addXmlTmpltNameProp(new StringBuilder(Path.GetFileName(TmpltFilePath)));
+                }
+            }
             int addScripFlag = 1;
             XmlNode ScriptNode = XmlDoc.SelectSingleNode("/SWDDataFormat/FirstScript");
             if (ScriptNode != null)
@@ -848,18 +860,6 @@ namespace RunTimeDataManage
             }
            
 
-            //export group data back to session
-            XmlDocument ddOutXmlDocm = new XmlDocument();//the out XML file we are going to use to create the data xml
-            ddOutXmlDocm = ((XmlDocument)XmlDoc.Clone());
-            if (tmpltVer == "2.0")
-            {
-                LoadSessionDataFrmXmlGropuDataV20(ddOutXmlDocm);
-                //add name propty
-                if (bGroupMode)
-                {
-                    WinDLL.addXmlTmpltNameProp(new StringBuilder(Path.GetFileName(TmpltFilePath)));
-                }
-            }
 
 
             foreach (XmlNode pgNode in SWDDataFormat)
@@ -1803,6 +1803,7 @@ namespace RunTimeDataManage
                 SignBox currBox = optSigBoxList[i];
                 WinDLL.setSignOpt(currBox.pageNm, currBox.yMin,WinDLL.PaperWidth - currBox.xMax, currBox.yMax, WinDLL.PaperWidth - currBox.xMin);
             }
+            optSigBoxList.Clear();
             
         }
     }

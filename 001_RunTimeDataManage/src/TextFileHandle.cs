@@ -12,6 +12,7 @@ namespace RunTimeDataManage
 
     using System.Text;
     using System.Windows.Forms;
+    using RunTimeFindTmplt;
 
     // Text file handler
     public class TextFileHandle

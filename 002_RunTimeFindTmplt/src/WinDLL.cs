@@ -8,7 +8,7 @@ using Microsoft.Win32;
 
 namespace RunTimeFindTmplt
 {
-    class WinDLL
+    partial class WinDLL
     {
         private const string InstVersion = "MelteZa";
         public static string VpsInbxFldr = string.Empty;

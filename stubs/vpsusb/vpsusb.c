@@ -246,3 +246,15 @@ void GetNetCmd(char *buf)
 	if (buf)
 		strcpy(buf, net_reply);
 }
+
+/* ---- the pad's details ---- */
+
+void GetVpadDetails(char *version, char *protocol, char *serial)
+{
+	if (version)
+		strcpy(version, standin("Version", "1.0.4874"));
+	if (protocol)
+		strcpy(protocol, standin("Protocol", "2"));
+	if (serial)
+		strcpy(serial, standin("Serial", "VP0000001"));
+}
