@@ -5,7 +5,7 @@ namespace VPsign.Tests
 {
     public class ObviVoTests
     {
-        static string Window() => Run.Tool("/usr/bin/xdotool", "search --name \"VPad commands\"").Trim();
+        static string Window() => Run.Xdotool("search --name \"VPad commands\"").Trim();
 
         [Fact]
         public void ASecondStartExitsAtOnce()
@@ -23,10 +23,10 @@ namespace VPsign.Tests
         }
 
         /// <summary>Clicks the window's button at x (the buttons stand in a row at the top).</summary>
-        static void Click(string window, int x) => Run.Tool("/usr/bin/xdotool", "mousemove --window " + window + " " + x + " 24 click 1 sleep 1");
+        static void Click(string window, int x) => Run.Xdotool("mousemove --window " + window + " " + x + " 24 click 1 sleep 1");
 
         /// <summary>Types into the export dialog (keys go to the window under the pointer).</summary>
-        static void Export(string keys) => Run.Tool("/usr/bin/xdotool", "search --sync --name \"Export to Excel\" sleep 1 mousemove --window %1 200 20 " + keys);
+        static void Export(string keys) => Run.Xdotool("search --sync --name \"Export to Excel\" sleep 1 mousemove --window %1 200 20 " + keys);
 
         [Fact]
         public void TwoCommandsAndTheirRepliesAreListedAndExported()
@@ -41,7 +41,7 @@ namespace VPsign.Tests
                 Click(window, 135);  // Beep
                 Click(window, 410);  // Export
                 Export("type \"" + run.Dir + "list.csv\"");
-                Run.Tool("/usr/bin/xdotool", "key Return sleep 1");
+                Run.Xdotool("key Return sleep 1");
                 Click(window, 410);
                 Export("key Escape sleep 1");
                 obvivo.Kill();

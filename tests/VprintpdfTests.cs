@@ -40,7 +40,7 @@ namespace VPsign.Tests
             var run = WithPdf(name + ".pdf", "[PrintFile]\nUseSrcPdf=1\n[StandIn]\nSignPdfFile={dir}" + name + ".pdf\n");
             File.WriteAllText(run.Dir + "Data/" + name + "_signed.pdf", "taken");
             // VPdfAddSign /M runs: the PDF library's licence refusal is dismissed as a user would
-            var dismiss = Task.Run(() => Run.Tool("/usr/bin/xdotool", "search --sync --name VPdfAddSign key --window %1 Return"));
+            var dismiss = Task.Run(() => Run.Xdotool("search --sync --name VPdfAddSign key --window %1 Return"));
             run.Start("vprintpdf.exe", "/printto PDF other.pdf");
             Assert.True(dismiss.Wait(1000));
             string[] signed = Directory.GetFiles(run.Dir + "Data", name + "_signed_*.pdf");

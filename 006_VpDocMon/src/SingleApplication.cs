@@ -103,7 +103,7 @@ namespace VpDocMon
         /// check is the app running already?
         /// </summary>
         /// <returns></returns>
-        static bool IsAlreadyRunning()
+        public static bool IsAlreadyRunning()
         {
             string strLoc = Assembly.GetExecutingAssembly().Location;
             FileSystemInfo fileInfo = new FileInfo(strLoc);

@@ -75,10 +75,15 @@ void VpsSetConfig(const char *section, const char *key, const char *value)
 	batch_end = &p->next;
 }
 
-/* the batch lands in the named file (the settings file when none is named) */
+/* the batch lands in the named file; the install folder's config.ini, or no name, is the
+   settings file (which VPSIGN_CONFIG may place elsewhere) */
 void StopWriteIni(const char *ini_path)
 {
+	char install[4400];
 	const char *path = ini_path && *ini_path ? ini_path : config_path();
+	snprintf(install, sizeof install, "%sconfig.ini", lib_dir());
+	if (strcmp(path, install) == 0)
+		path = config_path();
 	while (batch) {
 		pending_t *p = batch;
 		ini_put(p->section, p->key, p->value, path);
@@ -257,4 +262,33 @@ void GetVpadDetails(char *version, char *protocol, char *serial)
 		strcpy(protocol, standin("Protocol", "2"));
 	if (serial)
 		strcpy(serial, standin("Serial", "VP0000001"));
+}
+
+/* ---- the edition and the user ---- */
+
+/* The edition is a licence matter: the stand-in answers the restricted (Lite) edition.
+   Only a test's own call may set the full one. */
+static int lite_version = 1;
+
+int IsLiteVersion(void)
+{
+	return lite_version;
+}
+
+void StandInSetLiteVersionForTest(int lite)
+{
+	lite_version = lite;
+}
+
+/* whether the user may change the machine-wide settings: an administrator is root here */
+int IsAdministrativeMode(void)
+{
+	return geteuid() == 0;
+}
+
+/* the folder of the terminal-server settings (compts.ini): [StandIn] TsConfigFolder, "" unless set */
+void VpsGetTsConfigFolder(char *folder)
+{
+	if (folder)
+		snprintf(folder, 260, "%s", standin("TsConfigFolder", ""));
 }

@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Management;
 using System.IO;
 using System.Threading;
+using VpDocMon;
 
 namespace Configuration
 {

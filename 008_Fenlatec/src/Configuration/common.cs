@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Management;
 using Configuration;
-using HtmlHelp;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using ConfigurationControlTest;

@@ -1,0 +1,10 @@
+namespace Fenlatec.Windows.Forms.Configuration
+{
+	public class MiscControl : ConfigurationBaseControl
+	{
+		public MiscControl(string configName)
+			: base(configName)
+		{
+		}
+	}
+}

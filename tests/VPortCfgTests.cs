@@ -1,0 +1,141 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using Fenlatec.Windows.Forms.Configuration;
+using Xunit;
+
+namespace VPsign.Tests
+{
+    public class VPortCfgTests
+    {
+        [DllImport("vpsusb.dll")]
+        static extern void StandInSetLiteVersionForTest(int lite);
+
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>The configuration dialog as MainForm's constructor builds it (settings, registration,
+        /// pages), shown without the modal loop and the exit that follow it there.</summary>
+        static ConfigurationForm Open(bool full = false)
+        {
+            StandInSetLiteVersionForTest(full ? 0 : 1);
+            try
+            {
+                Configuration.Common.bIsAdmin = Configuration.WinDLL.VpsIsAdminMode();
+                Configuration.Common.LoadIni();
+                var main = (Configuration.MainForm)FormatterServices.GetUninitializedObject(typeof(Configuration.MainForm));
+                Configuration.Common.theForm = main;
+                var form = main.m_configurationForm = new ConfigurationForm();
+                form.ApplyBtn += (sender, e) => typeof(Configuration.MainForm).GetMethod("OnApplyClicked", Private).Invoke(main, new[] { sender, e });
+                typeof(Configuration.MainForm).GetMethod("PopulateConfigurationForm", Private).Invoke(main, null);
+                form.Show();
+                Application.DoEvents();
+                return form;
+            }
+            finally
+            {
+                StandInSetLiteVersionForTest(1);
+            }
+        }
+
+        static T Page<T>(ConfigurationForm form) where T : class =>
+            Nodes(form.m_tree.Nodes).Select(n => n.GetConfigurationControl()).OfType<T>().Single();
+
+        static ConfigurationTreeNode[] Nodes(TreeNodeCollection nodes) =>
+            nodes.Cast<ConfigurationTreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToArray();
+
+        static TControl Field<TControl>(object page, string name) => (TControl)page.GetType().GetField(name, Private).GetValue(page);
+
+        /// <summary>The shipped settings, with the test's own before them.</summary>
+        static Run Settings(string ini = "") => new Run("[General]\nSysTray=0\n" + ini + File.ReadAllText(Run.Bin + "config.ini")).Programs();
+
+        [Fact]
+        public void TheDialogOpensOnTheAgentPageShowingTheSettings()
+        {
+            Settings("[VpsAgent]\nInkColor=blue\n");
+            using (var form = Open())
+            {
+                Assert.Equal(new[] { "VPortal Connection", "Document Folders", "Folder Cleanup", "VPad Network Connection", "VPort Agent", "MelteZa VPad" },
+                    form.m_tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal("VPort Agent", form.m_tree.SelectedNode.Text);
+                var agent = Page<AgentControl>(form);
+                Assert.Equal("blue", Field<ComboBox>(agent, "cbInkColor").SelectedItem);
+                Assert.False(form.m_applyBtn.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TheFullEditionShowsItsPagesToo()
+        {
+            Settings("IsWine=1\n");
+            using (var form = Open(full: true))
+            {
+                string[] pages = Nodes(form.m_tree.Nodes).Select(n => n.Text).ToArray();
+                foreach (string page in new[] { "Document Monitor", "Toolbar buttons", "VPrint Configuration", "Signature Wizard", "Miscellaneous", "Diagnostics", "VPad Browser" })
+                    Assert.Contains(page, pages);
+            }
+        }
+
+        [Fact]
+        public void ApplySavesAChangeThatANewStartShowsAndRestorePutsBackTheSaved()
+        {
+            var run = Settings();
+            using (var form = Open())
+            {
+                var tray = Field<CheckBox>(Page<AgentControl>(form), "cbSysTray");
+                Assert.False(tray.Checked);
+                tray.Checked = true;
+                Assert.True(form.m_applyBtn.Enabled);
+                form.m_applyBtn.PerformClick();
+                Assert.False(form.m_applyBtn.Enabled);
+                Assert.False(form.m_restoreBtn.Enabled);
+            }
+            Assert.Contains("SysTray=1", File.ReadAllText(run.Config));
+            using (var form = Open())
+            {
+                var tray = Field<CheckBox>(Page<AgentControl>(form), "cbSysTray");
+                Assert.True(tray.Checked);
+                tray.Checked = false;
+                form.m_restoreBtn.PerformClick();
+                Assert.True(tray.Checked);
+            }
+        }
+
+        [Fact]
+        public void CancelAfterAChangeAsksAndYesSaves()
+        {
+            var run = Settings();
+            using (var cfg = run.Launch("VPortCfg.exe", ""))
+            {
+                string window = Run.Xdotool("search --sync --onlyvisible --name \"^VPort Configuration\"").Trim().Split('\n')[0];
+                System.Threading.Thread.Sleep(3000);
+                Run.Xdotool("mousemove --window " + window + " 413 283 click 1 sleep 1 mousemove --window " + window + " 857 501 click 1");
+                Run.Xdotool("search --sync --name ^VpDocMon$ sleep 1 key --window %1 Return");
+                Assert.True(cfg.WaitForExit(20000));
+            }
+            Assert.Contains("SysTray=1", File.ReadAllText(run.Config));
+        }
+
+        [Fact]
+        public void AUserNotListedInCompTsIsRefusedAndAListedOneGetsIn()
+        {
+            var run = Settings("[StandIn]\nTsConfigFolder={dir}\n");
+            File.WriteAllText(run.Dir + "compts.ini", "[General]\nConfigLimit=1\n[Users]\nsomeone=1\n");
+            using (var cfg = run.Launch("VPortCfg.exe", ""))
+            {
+                Run.Xdotool("search --sync --name ^VPortConfig$ sleep 1 key --window %1 Return");
+                Assert.True(cfg.WaitForExit(20000));
+            }
+            File.WriteAllText(run.Dir + "compts.ini", "[General]\nConfigLimit=1\n[Users]\n" + Environment.UserName + "=1\n");
+            using (var cfg = run.Launch("VPortCfg.exe", ""))
+            {
+                bool opened = Run.Until(() => Run.Xdotool("search --name \"^VPort Configuration\"") != "", 30);
+                cfg.Kill();
+                Assert.True(opened);
+            }
+        }
+    }
+}
