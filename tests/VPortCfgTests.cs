@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
+using Fenlatec.Windows.Forms;
 using Fenlatec.Windows.Forms.Configuration;
 using Xunit;
 
@@ -70,7 +71,7 @@ namespace VPsign.Tests
         [Fact]
         public void TheFullEditionShowsItsPagesToo()
         {
-            Settings("IsWine=1\n");
+            Settings("IsWine=0\n");
             using (var form = Open(full: true))
             {
                 string[] pages = Nodes(form.m_tree.Nodes).Select(n => n.Text).ToArray();
@@ -136,6 +137,63 @@ namespace VPsign.Tests
                 cfg.Kill();
                 Assert.True(opened);
             }
+        }
+
+        static Control Setting(ConfigurationBaseControl page, string label) => page.Controls.Find(label, false).Single();
+
+        [Theory]
+        [InlineData("ServerControl", "Port", "1761", "Port=1761")]
+        [InlineData("VpNetControl", "VPad IP address", "127.0.0.2", "VpadIp=127.0.0.2")]
+        [InlineData("VpadControl", "Bitmap width", "800", "BmpWidth=800")]
+        [InlineData("MiscControl", "Run on connect", "/bin/true", "OnConnect=/bin/true")]
+        public void AMissingPageSavesItsSettingShowsItOnANewStartAndRestoresIt(string type, string label, string value, string saved)
+        {
+            var run = Settings("IsWine=1\n");
+            Func<ConfigurationForm, ConfigurationBaseControl> page = form =>
+                Nodes(form.m_tree.Nodes).Select(n => n.GetConfigurationControl()).Single(c => c.GetType().Name == type);
+            using (var form = Open(full: true))
+            {
+                Setting(page(form), label).Text = value;
+                Assert.True(form.m_applyBtn.Enabled);
+                form.m_applyBtn.PerformClick();
+            }
+            Assert.Contains(saved + "\n", File.ReadAllText(run.Config));
+            using (var form = Open(full: true))
+            {
+                var box = Setting(page(form), label);
+                Assert.Equal(value, box.Text);
+                box.Text = "9";
+                form.m_restoreBtn.PerformClick();
+                Assert.Equal(value, box.Text);
+            }
+        }
+
+        [Fact]
+        public void QuickPrintOpensAndSavesItsSettings()
+        {
+            var run = Settings("[PrintFile]\nUseSrcPdf=0\n");
+            using (var form = Open(full: true))
+            {
+                var quick = Page<PrintDocControl>(form);
+                Field<CheckBox>(quick, "chkUseSrcPdf").Checked = true;
+                form.m_applyBtn.PerformClick();
+            }
+            Assert.Contains("UseSrcPdf=1\n", File.ReadAllText(run.Config));
+        }
+
+        [Fact]
+        public void ABitmapWidthThatIsNotANumberIsReportedAndNothingSaved()
+        {
+            var run = Settings();
+            using (var form = Open())
+            {
+                Setting(Page<VpadControl>(form), "Bitmap width").Text = "wide";
+                var report = System.Threading.Tasks.Task.Run(() => Run.Xdotool("search --sync --name ^VPortCfg$ sleep 1 key --window %1 Return"));
+                form.m_applyBtn.PerformClick();
+                Assert.True(report.Wait(30000));
+            }
+            Assert.DoesNotContain("wide", File.ReadAllText(run.Config));
+            Assert.Contains("BmpWidth=768\n", File.ReadAllText(run.Config));
         }
     }
 }

@@ -94,10 +94,8 @@ namespace Fenlatec.Windows.Forms.Configuration
 			}
 		}
 
-		/// <summary>Every page shows the settings when the dialog opens.</summary>
 		protected override void OnLoad(EventArgs e)
 		{
-			ForEachPage(m_tree.Nodes, delegate(ConfigurationBaseControl page) { page.Restore(); });
 			m_tree.ExpandAll();
 			base.OnLoad(e);
 		}

@@ -110,7 +110,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 
 				tbPdfPrint.Text = Common.PDFPrint;
 				System.Drawing.Printing.PrinterSettings printerSettings = new System.Drawing.Printing.PrinterSettings();
-				printerSettings.PrinterName = cmbPrinters.SelectedItem.ToString();
+				if (!cmbPrinters.SelectedItem.Equals("None")) printerSettings.PrinterName = cmbPrinters.SelectedItem.ToString();
 				Common.myDial.Text = "VPort Configuration: Checking current printer for Quick Print...";
 				if ((!(printerSettings.PrinterName.Equals("None") || Common.bDefPrinter || Common.bDontCheckPrt))
 					&& (printerSettings.IsValid))
@@ -209,10 +209,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 		private string DefaultPrinterName()
 		{
 			string result = null;
-			System.Management.SelectQuery query = new System.Management.SelectQuery("select caption from win32_printer where default = true");
-			using (System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(query))
-				foreach (System.Management.ManagementObject mo in searcher.Get())
-					result = mo["Caption"].ToString();
+			result = new System.Drawing.Printing.PrinterSettings().PrinterName;
 			return result;
 		}
 
