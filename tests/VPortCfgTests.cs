@@ -179,6 +179,14 @@ namespace VPsign.Tests
                 form.m_applyBtn.PerformClick();
             }
             Assert.Contains("UseSrcPdf=1\n", File.ReadAllText(run.Config));
+            using (var form = Open(full: true))
+            {
+                var useSrcPdf = Field<CheckBox>(Page<PrintDocControl>(form), "chkUseSrcPdf");
+                Assert.True(useSrcPdf.Checked);
+                useSrcPdf.Checked = false;
+                form.m_restoreBtn.PerformClick();
+                Assert.True(useSrcPdf.Checked);
+            }
         }
 
         [Fact]

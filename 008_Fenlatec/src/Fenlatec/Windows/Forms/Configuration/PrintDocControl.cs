@@ -241,7 +241,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 			}
 
 			System.Drawing.Printing.PrinterSettings printerSettings = new System.Drawing.Printing.PrinterSettings();
-			printerSettings.PrinterName = cmbPrinters.SelectedItem.ToString();
+			if (cmbPrinters.SelectedItem != null && !cmbPrinters.SelectedItem.Equals("None")) printerSettings.PrinterName = cmbPrinters.SelectedItem.ToString();
 			bIsPrinterValid = false;
 			if ((!(printerSettings.PrinterName.Equals("None") || Common.bDefPrinter || Common.bDontCheckPrt))
 				&& (printerSettings.IsValid))
