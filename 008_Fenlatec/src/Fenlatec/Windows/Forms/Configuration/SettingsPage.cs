@@ -22,7 +22,6 @@ namespace Fenlatec.Windows.Forms.Configuration
 		public SettingsPage(string configName)
 			: base(configName)
 		{
-			AutoScroll = true;
 			Size = new Size(660, 440);
 		}
 
@@ -70,6 +69,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 			control.Name = label;
 			Controls.Add(control);
 			m_top += 28;
+			Height = Math.Max(Height, m_top + 8);
 		}
 
 		public override void Restore()
