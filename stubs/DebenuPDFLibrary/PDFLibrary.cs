@@ -62,11 +62,8 @@ namespace DebenuPDFLibraryDLL1112
         {
             if (Unlocked() == 0 || !File.Exists(fileName))
                 return 0;
-            PdfDocument document;
-            using (var stream = new MemoryStream(File.ReadAllBytes(fileName)))
-                document = PdfReader.Open(stream, password, PdfDocumentOpenMode.Modify);
             selectedDocument = nextDocumentID++;
-            documents[selectedDocument] = document;
+            documents[selectedDocument] = Open(fileName, password, PdfDocumentOpenMode.Modify);
             return 1;
         }
 
@@ -93,10 +90,11 @@ namespace DebenuPDFLibraryDLL1112
             return 1;
         }
 
-        static PdfDocument Import(string fileName, string password)
+        /// <summary>Reads the whole file first, so that the document can be saved over it.</summary>
+        static PdfDocument Open(string fileName, string password, PdfDocumentOpenMode mode)
         {
             using (var stream = new MemoryStream(File.ReadAllBytes(fileName)))
-                return PdfReader.Open(stream, password, PdfDocumentOpenMode.Import);
+                return PdfReader.Open(stream, password, mode);
         }
 
         /// <summary>Writes the pages of a range such as "2" or "1-3,5" to a new file.</summary>
@@ -104,7 +102,7 @@ namespace DebenuPDFLibraryDLL1112
         {
             if (Unlocked() == 0 || !File.Exists(inputFileName))
                 return 0;
-            using (var input = Import(inputFileName, password))
+            using (var input = Open(inputFileName, password, PdfDocumentOpenMode.Import))
             using (var output = new PdfDocument())
             {
                 foreach (string range in rangeList.Split(','))
@@ -189,7 +187,7 @@ namespace DebenuPDFLibraryDLL1112
             using (var output = new PdfDocument())
             {
                 foreach (string fileName in list)
-                    using (var input = Import(fileName, ""))
+                    using (var input = Open(fileName, "", PdfDocumentOpenMode.Import))
                         foreach (PdfPage page in input.Pages)
                             output.AddPage(page);
                 output.Save(outputFileName);

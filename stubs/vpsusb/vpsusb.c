@@ -175,7 +175,7 @@ static int run_and_wait(const char *cmdline, int secs)
 	end = quoted ? strchr(exe, '"') : strchr(exe, ' ');
 	if (!end)
 		end = exe + strlen(exe);
-	snprintf(cmd, sizeof cmd, "f=\"%.*s\"; [ -e \"$f\" ] || exit 127; shift 0; "
+	snprintf(cmd, sizeof cmd, "f=\"%.*s\"; [ -e \"$f\" ] || exit 127; "
 		"if head -c2 \"$f\" | grep -q MZ; then set -- mono \"$f\"; else set -- \"$f\"; fi; "
 		"timeout %d \"$@\" %s", (int)(end - exe), exe, secs > 0 ? secs : 86400,
 		*end == '"' ? end + 1 : end);

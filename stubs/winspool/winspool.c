@@ -7,6 +7,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <sys/stat.h>
+#include <unistd.h>
 #include "../common/ini.h"
 
 #define DEVMODE_SIZE 124
@@ -94,18 +95,15 @@ int GetPrinterA(printer_t *h, int level, unsigned char *buf, int size, int *need
 int DocumentPropertiesA(void *hwnd, printer_t *h, const char *name, unsigned char *out, void **in, int mode)
 {
 	char path[4400];
-	FILE *f;
+	const char *printer = name ? name : h ? h->name : "";
 	(void)hwnd; (void)in;
 	if (!h)
 		return -1;
 	if (mode == 0)
 		return DEVMODE_SIZE;
 	if ((mode & 2) && out) {
-		devmode_path(path, sizeof path, name ? name : h->name, 9);
-		f = fopen(path, "rb");
-		if (f)
-			fclose(f);
-		load_devmode(name ? name : h->name, f ? 9 : 8, out);
+		devmode_path(path, sizeof path, printer, 9);
+		load_devmode(printer, access(path, F_OK) == 0 ? 9 : 8, out);
 	}
 	return 1;
 }
