@@ -9,6 +9,7 @@ all:
 	cp RunTime.INI bin/RunTime.INI
 	cp RunTime.INI bin/RunTime.ini
 	cp -p stubs/tools/* bin/
+	csharp -e 'Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\VPSign", "ExePath", "$(CURDIR)/bin/");'
 
 test: all
 	xvfb-run -a -s "-screen 0 1280x1024x24" mono $(XUNIT) tests/bin/VPsign.Tests.exe -parallel none -noshadow

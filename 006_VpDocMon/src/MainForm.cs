@@ -14,7 +14,7 @@ using System.Diagnostics;
 
 namespace VpDocMon
 {
-    public class MainForm : Form, IMessageFilter
+    public partial class MainForm : Form, IMessageFilter
     {
         public enum ProgState
         {
@@ -31,6 +31,22 @@ namespace VpDocMon
             NORMAL,
             FIT_PAGE,
             FIT_WIDTH
+        };
+
+        public enum ToVpAppMnCommand
+        {
+            CM_Ack = 40,
+            CM_Nak = 41,
+            CM_ShowImage = 46,
+            CM_GetSignature = 47,
+            CM_FromAgent = 48,
+            CM_GetDocStk = 49,
+            CM_CloseGetDocStk = 50,
+            CM_ClosePrint = 51,
+            CM_PrintFile = 52,
+            CM_ShowDocstack = 53,
+            CM_CloseApps = 54,
+            CM_GetDocPage = 62
         };
 
 	private const int SET_PG_NUM = 37;
@@ -202,6 +218,9 @@ namespace VpDocMon
 	    this.PreviewDoc = new PrintDocument();
 	    InitializePrintPreviewDialog();
 	    MyArr = new byte[1];
+	    sInitFolder = Properties.Settings.Default.InitFolder;
+	    if (sInitFolder.Length == 0)
+		sInitFolder = AppDomain.CurrentDomain.BaseDirectory;
 	    Common.ConfigInit();
 
 	    ImageSizePercent = Common.iInitZoom;
@@ -240,6 +259,9 @@ namespace VpDocMon
 	    MyP1.SetToolTip(this.btnSlideShow, "Index of Slide shows");
 	    MyP1.SetToolTip(this.btnCustom, "Custom Actions");
 	    MyP1.SetToolTip(this.btnBrowse, "Browse Commmercials");
+	    MyP1.SetToolTip(this.btnValidate, "Validate document");
+	    MyP1.SetToolTip(this.btnLoadFile, "Load document");
+	    MyP1.SetToolTip(this.btnSendToVPad, "Send document to VPad");
 
 	    if (Common.WinSize == Common.WindState.MAXUMIZED)
 	    {
@@ -1322,6 +1344,7 @@ namespace VpDocMon
 	{
 	    lblPages.Text = string.Format("/ {0}", MyBit.FrameCount);
 	    iOfPages = MyBit.FrameCount;
+	    iPage = iPageNum + 1;
 	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+string.Format(" Document contains {0} pages.", iOfPages));
 	}
 	else
@@ -3569,6 +3592,10 @@ namespace VpDocMon
 		groupBox6.Controls.Add(btnPrintSign);
 		SetButLocation(btnPrintSign, ref sx, ref sy);
 	    }
+	    groupBox6.Controls.Add(btnLoadFile);
+	    SetButLocation(btnLoadFile, ref sx, ref sy);
+	    groupBox6.Controls.Add(btnSendToVPad);
+	    SetButLocation(btnSendToVPad, ref sx, ref sy);
 	    if (sx != 3+1)
 	    {
 		sx = 3+1;
@@ -3683,6 +3710,11 @@ namespace VpDocMon
 		groupBox6.Controls.Add(btnConfig);
 		SetButLocation(btnConfig, ref sx, ref sy);
 	    }
+	    if (!Common.bValidButDisabled)
+	    {
+		groupBox6.Controls.Add(btnValidate);
+		SetButLocation(btnValidate, ref sx, ref sy);
+	    }
 	    if (!Common.bInfoButDisabled)
 	    {
 		groupBox6.Controls.Add(btnInfo);
@@ -3716,6 +3748,10 @@ namespace VpDocMon
 		groupBox2.Controls.Add(btnPrintSign);
 		SetButLocation(btnPrintSign, ref sx, ref sy);
 	    }
+	    groupBox2.Controls.Add(btnLoadFile);
+	    SetButLocation(btnLoadFile, ref sx, ref sy);
+	    groupBox2.Controls.Add(btnSendToVPad);
+	    SetButLocation(btnSendToVPad, ref sx, ref sy);
 	    sx = 3+1;
 
 	    if (!Common.bPortraitButDisabled)
@@ -3806,6 +3842,11 @@ namespace VpDocMon
 	    {
 		groupBox5.Controls.Add(btnConfig);
 		SetButLocation(btnConfig, ref sx, ref sy);
+	    }
+	    if (!Common.bValidButDisabled)
+	    {
+		groupBox5.Controls.Add(btnValidate);
+		SetButLocation(btnValidate, ref sx, ref sy);
 	    }
 	    if (!Common.bInfoButDisabled)
 	    {
@@ -4034,6 +4075,9 @@ namespace VpDocMon
 	this.components = new System.ComponentModel.Container();
 	System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
 	this.ofd = new System.Windows.Forms.OpenFileDialog();
+	this.btnValidate = new System.Windows.Forms.Button();
+	this.btnSendToVPad = new System.Windows.Forms.Button();
+	this.btnLoadFile = new System.Windows.Forms.Button();
 	this.sfd = new System.Windows.Forms.SaveFileDialog();
 	this.splitContainer1 = new System.Windows.Forms.SplitContainer();
 	this.splitContainer2 = new System.Windows.Forms.SplitContainer();
@@ -4358,7 +4402,7 @@ namespace VpDocMon
 	this.groupBox3.Controls.Add(this.txtCurPage);
 	this.groupBox3.Controls.Add(this.btnPrev);
 	this.groupBox3.Controls.Add(this.btnNext);
-	this.groupBox3.Location = new System.Drawing.Point(184, 2);
+	this.groupBox3.Location = new System.Drawing.Point(244, 2);
 	this.groupBox3.Name = "groupBox3";
 	this.groupBox3.Size = new System.Drawing.Size(146, 49);
 	this.groupBox3.TabIndex = 37;
@@ -4386,6 +4430,7 @@ namespace VpDocMon
 	this.txtCurPage.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 	this.txtCurPage.TextChanged += new System.EventHandler(this.txtCurPage_TextChanged);
 	this.txtCurPage.Leave += new System.EventHandler(this.txtCurPage_Leave);
+	this.txtCurPage.Enter += new System.EventHandler(this.txtCurPage_Enter);
 	this.txtCurPage.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCurPage_KeyPress);
 	// 
 	// btnPrev
@@ -4428,7 +4473,7 @@ namespace VpDocMon
 	this.groupBox4.Controls.Add(this.cmbScale);
 	this.groupBox4.Controls.Add(this.btnFitPage);
 	this.groupBox4.Controls.Add(this.btnFitWidth);
-	this.groupBox4.Location = new System.Drawing.Point(337, 2);
+	this.groupBox4.Location = new System.Drawing.Point(397, 2);
 	this.groupBox4.Name = "groupBox4";
 	this.groupBox4.Size = new System.Drawing.Size(280, 49);
 	this.groupBox4.TabIndex = 38;
@@ -4569,7 +4614,7 @@ namespace VpDocMon
 	// 
 	this.groupBox1.Controls.Add(this.btnLandDoc);
 	this.groupBox1.Controls.Add(this.btnPortDoc);
-	this.groupBox1.Location = new System.Drawing.Point(107, 2);
+	this.groupBox1.Location = new System.Drawing.Point(167, 2);
 	this.groupBox1.Name = "groupBox1";
 	this.groupBox1.Size = new System.Drawing.Size(71, 49);
 	this.groupBox1.TabIndex = 35;
@@ -4618,9 +4663,10 @@ namespace VpDocMon
 	this.groupBox5.Controls.Add(this.btnExit);
 	this.groupBox5.Controls.Add(this.btnConfig);
 	this.groupBox5.Controls.Add(this.btnInfo);
-	this.groupBox5.Location = new System.Drawing.Point(623, 2);
+	this.groupBox5.Controls.Add(this.btnValidate);
+	this.groupBox5.Location = new System.Drawing.Point(683, 2);
 	this.groupBox5.Name = "groupBox5";
-	this.groupBox5.Size = new System.Drawing.Size(215, 49);
+	this.groupBox5.Size = new System.Drawing.Size(245, 49);
 	this.groupBox5.TabIndex = 39;
 	this.groupBox5.TabStop = false;
 	// 
@@ -4734,9 +4780,11 @@ namespace VpDocMon
 	this.groupBox2.Controls.Add(this.btnPrintSign);
 	this.groupBox2.Controls.Add(this.btnSaveFile);
 	this.groupBox2.Controls.Add(this.btnPrintUnsign);
+	this.groupBox2.Controls.Add(this.btnSendToVPad);
+	this.groupBox2.Controls.Add(this.btnLoadFile);
 	this.groupBox2.Location = new System.Drawing.Point(3, 2);
 	this.groupBox2.Name = "groupBox2";
-	this.groupBox2.Size = new System.Drawing.Size(99, 49);
+	this.groupBox2.Size = new System.Drawing.Size(159, 49);
 	this.groupBox2.TabIndex = 36;
 	this.groupBox2.TabStop = false;
 	// 
@@ -4771,6 +4819,55 @@ namespace VpDocMon
 	this.btnSaveFile.TabIndex = 3;
 	this.btnSaveFile.UseVisualStyleBackColor = true;
 	this.btnSaveFile.Click += new System.EventHandler(this.btnSaveFile_Click);
+	// 
+	//
+	// btnSendToVPad
+	//
+	this.btnSendToVPad.Cursor = System.Windows.Forms.Cursors.Hand;
+	this.btnSendToVPad.FlatAppearance.BorderSize = 0;
+	this.btnSendToVPad.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Gray;
+	this.btnSendToVPad.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Silver;
+	this.btnSendToVPad.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+	this.btnSendToVPad.Image = global::VpDocMon.Properties.Resources.tool_clipboard;
+	this.btnSendToVPad.Location = new System.Drawing.Point(40, 13);
+	this.btnSendToVPad.Margin = new System.Windows.Forms.Padding(4);
+	this.btnSendToVPad.Name = "btnSendToVPad";
+	this.btnSendToVPad.Size = new System.Drawing.Size(28, 28);
+	this.btnSendToVPad.TabIndex = 4;
+	this.btnSendToVPad.UseVisualStyleBackColor = true;
+	this.btnSendToVPad.MouseClick += new System.Windows.Forms.MouseEventHandler(this.btnSendToVPad_MouseClick);
+	//
+	// btnLoadFile
+	//
+	this.btnLoadFile.Cursor = System.Windows.Forms.Cursors.Hand;
+	this.btnLoadFile.FlatAppearance.BorderSize = 0;
+	this.btnLoadFile.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Gray;
+	this.btnLoadFile.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Silver;
+	this.btnLoadFile.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+	this.btnLoadFile.Image = global::VpDocMon.Properties.Resources.folder_cyan;
+	this.btnLoadFile.Location = new System.Drawing.Point(4, 13);
+	this.btnLoadFile.Margin = new System.Windows.Forms.Padding(4);
+	this.btnLoadFile.Name = "btnLoadFile";
+	this.btnLoadFile.Size = new System.Drawing.Size(28, 28);
+	this.btnLoadFile.TabIndex = 3;
+	this.btnLoadFile.UseVisualStyleBackColor = true;
+	this.btnLoadFile.Click += new System.EventHandler(this.btnLoadFile_Click);
+	// 
+	//
+	// btnValidate
+	//
+	this.btnValidate.Cursor = System.Windows.Forms.Cursors.Hand;
+	this.btnValidate.FlatAppearance.BorderSize = 0;
+	this.btnValidate.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Gray;
+	this.btnValidate.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Silver;
+	this.btnValidate.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+	this.btnValidate.Image = global::VpDocMon.Properties.Resources.apply1;
+	this.btnValidate.Location = new System.Drawing.Point(10, 13);
+	this.btnValidate.Name = "btnValidate";
+	this.btnValidate.Size = new System.Drawing.Size(28, 28);
+	this.btnValidate.TabIndex = 44;
+	this.btnValidate.UseVisualStyleBackColor = true;
+	this.btnValidate.Click += new System.EventHandler(this.btnValidate_Click);
 	// 
 	// btnPrintUnsign
 	// 

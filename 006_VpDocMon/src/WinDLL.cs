@@ -43,7 +43,7 @@ namespace VpDocMon
         public static extern int VpsGetConfig(String lpAppName, String lpKeyName, String lpDefault, byte[] lpReturnedString, int nSize);
 
         [DllImport("vpsusb.dll")]
-        private static extern StringBuilder GetPrintFileName();
+        private static extern IntPtr GetPrintFileName();
 
         [DllImport("vpsusb.dll")]
         private static extern void PutMessage(Int32 LogLevel, StringBuilder Msg);
@@ -111,6 +111,17 @@ namespace VpDocMon
 
         [DllImport("vpsusb.dll")]
         private static extern Boolean IsVPAD1000();
+
+        [DllImport("vpsusb.dll")]
+        private static extern int VpsValidateFile(String FileName, StringBuilder Msg, Int32 iLen);
+
+        public static int ValidateFile(string sFile, out string sMessage)
+        {
+            StringBuilder sbMsg = new StringBuilder(512);
+            int iRes = VpsValidateFile(sFile, sbMsg, sbMsg.Capacity);
+            sMessage = Convert.ToString(sbMsg);
+            return iRes;
+        }
 
         static CallbackDelegate del;
 
@@ -488,7 +499,7 @@ namespace VpDocMon
         {
             String sPFN;
             StringBuilder sbPFN = new StringBuilder("");
-            sbPFN = GetPrintFileName();
+            sbPFN = new StringBuilder(Marshal.PtrToStringAnsi(GetPrintFileName()));
             sPFN = sbPFN.ToString();
             return sPFN;
         }

@@ -11,11 +11,13 @@
 #include <sys/wait.h>
 #include <pthread.h>
 #include <unistd.h>
+#include <stdint.h>
 #include "../common/ini.h"
 
 typedef void (*callback_t)(int cmd, int p1, int p2, const char *from_app);
 
 static callback_t app_callback;
+static void StandInStartPad(void);
 
 const char *config_path(void)
 {
@@ -127,6 +129,7 @@ void bRegisterApplication(const char *exe, const char *full_exe, int show_err, c
 	snprintf(msg, sizeof msg, "registered %s (%s) %s.%s", exe ? exe : "", full_exe ? full_exe : "",
 		version ? version : "", build ? build : "");
 	PutMessage(3, msg);
+	StandInStartPad();
 }
 
 void bUnRegisterApplication(void)
@@ -291,4 +294,422 @@ void VpsGetTsConfigFolder(char *folder)
 {
 	if (folder)
 		snprintf(folder, 260, "%s", standin("TsConfigFolder", ""));
+}
+
+/* ---- the pad's document, page by page, and the agent's commands ----
+   The stand-in pad holds the document named in [StandIn] Document (a TIFF or any image
+   FreeImage reads) and shows one page at a time, scaled to the device size
+   ([VpsAgent] BmpWidth x BmpHeight), as a BMP file in memory. Commands to "VPSAGENT"
+   turn pages, accept (a signed copy is written to [StandIn] OutFolder, by default beside
+   the settings), cancel and undo. What the agent itself sends to the programs comes
+   in lines "cmd p1 p2 [file]" in vpsagent.in beside the settings (52 prints the file). */
+
+typedef void FIBITMAP, FIMULTIBITMAP, FIMEMORY;
+int FreeImage_GetFileType(const char *name, int size);
+int FreeImage_GetFIFFromFilename(const char *name);
+FIMULTIBITMAP *FreeImage_OpenMultiBitmap(int fif, const char *name, int create, int read_only, int keep, int flags);
+int FreeImage_GetPageCount(FIMULTIBITMAP *mb);
+FIBITMAP *FreeImage_LockPage(FIMULTIBITMAP *mb, int page);
+void FreeImage_UnlockPage(FIMULTIBITMAP *mb, FIBITMAP *page, int changed);
+int FreeImage_CloseMultiBitmap(FIMULTIBITMAP *mb, int flags);
+FIBITMAP *FreeImage_Load(int fif, const char *name, int flags);
+FIBITMAP *FreeImage_ConvertTo24Bits(FIBITMAP *dib);
+FIBITMAP *FreeImage_Rescale(FIBITMAP *dib, int w, int h, int filter);
+unsigned FreeImage_GetWidth(FIBITMAP *dib);
+unsigned FreeImage_GetHeight(FIBITMAP *dib);
+void FreeImage_Unload(FIBITMAP *dib);
+FIMEMORY *FreeImage_OpenMemory(unsigned char *data, unsigned size);
+int FreeImage_SaveToMemory(int fif, FIBITMAP *dib, FIMEMORY *mem, int flags);
+int FreeImage_AcquireMemory(FIMEMORY *mem, unsigned char **data, unsigned *size);
+void FreeImage_CloseMemory(FIMEMORY *mem);
+
+#define FIF_BMP 0
+#define FIF_TIFF 18
+#define STATE_BUSY 'B'
+#define STATE_IDLE 'C'
+
+static pthread_mutex_t pad_lock = PTHREAD_MUTEX_INITIALIZER;
+static char pad_doc[4096], last_out[4096], print_file[4096];
+static int pad_page = 1, pad_pages, pad_state = STATE_IDLE;
+static unsigned char *page_bmp;
+static unsigned page_size;
+
+static void log_cmd(const char *fmt, ...)
+{
+	char msg[1024];
+	va_list ap;
+	va_start(ap, fmt);
+	vsnprintf(msg, sizeof msg, fmt, ap);
+	va_end(ap);
+	PutMessage(3, msg);
+}
+
+static int doc_format(void)
+{
+	int fif = FreeImage_GetFileType(pad_doc, 0);
+	return fif >= 0 ? fif : FreeImage_GetFIFFromFilename(pad_doc);
+}
+
+/* renders the current page as a BMP file scaled into the device size */
+static void render_page(void)
+{
+	FIMULTIBITMAP *mb = NULL;
+	FIBITMAP *page = NULL, *rgb, *scaled;
+	FIMEMORY *mem;
+	unsigned char *data;
+	unsigned size, w, h;
+	int fif = doc_format(), dev_w, dev_h;
+	char val[32];
+
+	free(page_bmp);
+	page_bmp = NULL;
+	page_size = 0;
+	if (fif == FIF_TIFF && (mb = FreeImage_OpenMultiBitmap(fif, pad_doc, 0, 1, 0, 0)) != NULL)
+		page = FreeImage_LockPage(mb, pad_page - 1);
+	else if (fif >= 0)
+		page = FreeImage_Load(fif, pad_doc, 0);
+	if (!page) {
+		if (mb)
+			FreeImage_CloseMultiBitmap(mb, 0);
+		return;
+	}
+	rgb = FreeImage_ConvertTo24Bits(page);
+	if (mb) {
+		FreeImage_UnlockPage(mb, page, 0);
+		FreeImage_CloseMultiBitmap(mb, 0);
+	} else
+		FreeImage_Unload(page);
+	if (!rgb)
+		return;
+	ini_get("VpsAgent", "BmpWidth", "768", val, sizeof val, config_path());
+	dev_w = atoi(val);
+	ini_get("VpsAgent", "BmpHeight", "1024", val, sizeof val, config_path());
+	dev_h = atoi(val);
+	w = FreeImage_GetWidth(rgb);
+	h = FreeImage_GetHeight(rgb);
+	if (dev_w > 0 && dev_h > 0) {
+		if ((double)w / dev_w > (double)h / dev_h) {
+			h = h * dev_w / w;
+			w = dev_w;
+		} else {
+			w = w * dev_h / h;
+			h = dev_h;
+		}
+		scaled = FreeImage_Rescale(rgb, w ? w : 1, h ? h : 1, 2);
+		if (scaled) {
+			FreeImage_Unload(rgb);
+			rgb = scaled;
+		}
+	}
+	mem = FreeImage_OpenMemory(NULL, 0);
+	if (FreeImage_SaveToMemory(FIF_BMP, rgb, mem, 0) && FreeImage_AcquireMemory(mem, &data, &size)) {
+		page_bmp = malloc(size);
+		memcpy(page_bmp, data, size);
+		page_size = size;
+	}
+	FreeImage_CloseMemory(mem);
+	FreeImage_Unload(rgb);
+}
+
+/* the pad takes the document of [StandIn] Document, if any, on page 1 */
+static void load_document(void)
+{
+	int fif;
+	FIMULTIBITMAP *mb;
+	snprintf(pad_doc, sizeof pad_doc, "%s", standin("Document", ""));
+	pad_page = 1;
+	pad_pages = 0;
+	if (!pad_doc[0] || access(pad_doc, R_OK) != 0)
+		return;
+	fif = doc_format();
+	pad_pages = 1;
+	if (fif == FIF_TIFF && (mb = FreeImage_OpenMultiBitmap(fif, pad_doc, 0, 1, 0, 0)) != NULL) {
+		pad_pages = FreeImage_GetPageCount(mb);
+		FreeImage_CloseMultiBitmap(mb, 0);
+	}
+	pad_state = STATE_BUSY;
+	render_page();
+}
+
+/* the agent's own messages to the registered program */
+static void *agent_inbox(void *arg)
+{
+	char path[4400], line[4400];
+	(void)arg;
+	beside_config(path, sizeof path, "vpsagent.in");
+	while (app_callback) {
+		FILE *f = fopen(path, "r");
+		if (f) {
+			unlink(path);
+			while (fgets(line, sizeof line, f)) {
+				int cmd = 0, p1 = 0, p2 = 0, n = 0;
+				if (sscanf(line, "%d %d %d %n", &cmd, &p1, &p2, &n) < 3)
+					continue;
+				line[strcspn(line, "\r\n")] = 0;
+				pthread_mutex_lock(&pad_lock);
+				if (cmd == 52)
+					snprintf(print_file, sizeof print_file, "%s", line + n);
+				if (cmd == 49)
+					load_document();
+				if (cmd == 50)
+					pad_state = STATE_IDLE;
+				pthread_mutex_unlock(&pad_lock);
+				log_cmd("agent sends %d (%d,%d) %s", cmd, p1, p2, line + n);
+				post_callback(cmd, p1, p2);
+			}
+			fclose(f);
+		}
+		usleep(200000);
+	}
+	return NULL;
+}
+
+static void StandInStartPad(void)
+{
+	pthread_t t;
+	pthread_mutex_lock(&pad_lock);
+	load_document();
+	pthread_mutex_unlock(&pad_lock);
+	if (pthread_create(&t, NULL, agent_inbox, NULL) == 0)
+		pthread_detach(t);
+	if (pad_state == STATE_BUSY) {
+		post_callback(49, 0, 0);
+		post_callback(46, pad_page, pad_pages);
+	}
+}
+
+int IsImageDataReady(void)
+{
+	return page_size > 0;
+}
+
+int GetImageSize(void)
+{
+	return (int)page_size;
+}
+
+void GetImageData(unsigned char *data, int size, intptr_t *page, intptr_t *of_pages)
+{
+	pthread_mutex_lock(&pad_lock);
+	if (data && size > 0)
+		memcpy(data, page_bmp, (unsigned)size < page_size ? (unsigned)size : page_size);
+	if (page)
+		*page = pad_page;
+	if (of_pages)
+		*of_pages = pad_pages;
+	pthread_mutex_unlock(&pad_lock);
+}
+
+void GetCurrentDocPage(intptr_t *page, intptr_t *of_pages)
+{
+	GetImageData(NULL, 0, page, of_pages);
+}
+
+unsigned char VpsGetVpadStat(void)
+{
+	return (unsigned char)pad_state;
+}
+
+void GetDeviceSize(char *width, char *height)
+{
+	ini_get("VpsAgent", "BmpWidth", "768", width, 10, config_path());
+	ini_get("VpsAgent", "BmpHeight", "1024", height, 10, config_path());
+}
+
+void VpsGetPicSize(intptr_t *height, intptr_t *width)
+{
+	char w[10], h[10];
+	GetDeviceSize(w, h);
+	*height = atoi(h);
+	*width = atoi(w);
+}
+
+/* ---- signed documents: the pad appends its seal (serial and a hash of the document) ---- */
+
+#define SEAL "\nVPADSEAL "
+
+static unsigned long long fnv1a(const unsigned char *p, size_t n)
+{
+	unsigned long long h = 1469598103934665603ULL;
+	while (n--)
+		h = (h ^ *p++) * 1099511628211ULL;
+	return h;
+}
+
+static unsigned char *read_file(const char *name, size_t *n)
+{
+	FILE *f = fopen(name, "rb");
+	unsigned char *buf;
+	long len;
+	if (!f)
+		return NULL;
+	fseek(f, 0, SEEK_END);
+	len = ftell(f);
+	fseek(f, 0, SEEK_SET);
+	buf = malloc(len + 1);
+	*n = fread(buf, 1, len, f);
+	fclose(f);
+	return buf;
+}
+
+static int write_signed_copy(void)
+{
+	const char *base = strrchr(pad_doc, '/'), *ext;
+	char dir[4096], name[4096];
+	size_t n;
+	unsigned char *doc = read_file(pad_doc, &n);
+	FILE *f;
+	if (!doc)
+		return 0;
+	base = base ? base + 1 : pad_doc;
+	ext = strrchr(base, '.');
+	snprintf(dir, sizeof dir, "%s", standin("OutFolder", ""));
+	if (!dir[0])
+		beside_config(dir, sizeof dir, "");
+	else if (dir[strlen(dir) - 1] != '/')
+		strcat(dir, "/");
+	snprintf(name, sizeof name, "%s%.*s_signed%s", dir, ext ? (int)(ext - base) : (int)strlen(base), base, ext ? ext : "");
+	f = fopen(name, "wb");
+	if (!f) {
+		free(doc);
+		return 0;
+	}
+	fwrite(doc, 1, n, f);
+	fprintf(f, SEAL "%s %016llx\n", standin("Serial", "VP0000001"), fnv1a(doc, n));
+	fclose(f);
+	free(doc);
+	snprintf(last_out, sizeof last_out, "%s", name);
+	log_cmd("signed document written to %s", name);
+	return 1;
+}
+
+/* 0: signed by the pad; 1: no seal; 2: changed after signing; -1: unreadable */
+int VpsValidateFile(const char *file, char *msg, int len)
+{
+	size_t n;
+	unsigned char *doc = read_file(file, &n), *seal = NULL, *p;
+	char serial[64];
+	unsigned long long hash;
+	int res;
+	if (!doc) {
+		snprintf(msg, len, "Unable to read %s.", file);
+		return -1;
+	}
+	doc[n] = 0;
+	for (p = doc; n >= strlen(SEAL) && p <= doc + n - strlen(SEAL); p++)
+		if (memcmp(p, SEAL, strlen(SEAL)) == 0)
+			seal = p;
+	if (!seal || sscanf((char *)seal + strlen(SEAL), "%63s %llx", serial, &hash) != 2) {
+		snprintf(msg, len, "The document was not signed on the VPad.");
+		res = 1;
+	} else if (fnv1a(doc, seal - doc) != hash) {
+		snprintf(msg, len, "The document was changed after it was signed on the VPad %s.", serial);
+		res = 2;
+	} else {
+		snprintf(msg, len, "The document was signed on the VPad %s.", serial);
+		res = 0;
+	}
+	free(doc);
+	return res;
+}
+
+/* ---- commands to the agent ---- */
+
+#define CMD_GOTO 37
+#define CMD_FIRST 38
+#define CMD_LAST 39
+#define CMD_NEXT 43
+#define CMD_PREV 44
+#define CMD_ACCEPT 47
+#define CMD_CANCEL 51
+#define CMD_UNDO 61
+
+void SendCommand(const char *app, int cmd, int p1, int p2)
+{
+	int show = 0;
+	log_cmd("command %d (%d,%d) to %s", cmd, p1, p2, app ? app : "");
+	if (!app || strcmp(app, "VPSAGENT") != 0)
+		return;
+	pthread_mutex_lock(&pad_lock);
+	if (pad_state == STATE_BUSY && pad_pages > 0) {
+		int page = pad_page;
+		switch (cmd) {
+		case CMD_NEXT: page++; show = 1; break;
+		case CMD_PREV: page--; show = 1; break;
+		case CMD_GOTO: page = p1; show = 1; break;
+		case CMD_FIRST: page = 1; show = 1; break;
+		case CMD_LAST: page = pad_pages; show = 1; break;
+		case CMD_UNDO: show = 1; break;
+		}
+		if (page >= 1 && page <= pad_pages && page != pad_page) {
+			pad_page = page;
+			render_page();
+		}
+		if (cmd == CMD_ACCEPT) {
+			if (write_signed_copy()) {
+				pad_state = STATE_IDLE;
+				post_callback(40, 0, 0);
+				post_callback(50, 0, 0);
+			} else
+				post_callback(41, 0, 0);
+		}
+		if (cmd == CMD_CANCEL) {
+			pad_state = STATE_IDLE;
+			post_callback(50, 0, 0);
+		}
+	}
+	pthread_mutex_unlock(&pad_lock);
+	if (show)
+		post_callback(46, pad_page, pad_pages);
+}
+
+/* ---- documents the agent handled ---- */
+
+void GetLastInDoc(char *buf, int len)
+{
+	snprintf(buf, len, "%s", pad_doc);
+}
+
+int GetLastViewDoc(char *buf, int len)
+{
+	snprintf(buf, len, "%s", pad_doc);
+	return pad_doc[0] != 0;
+}
+
+int GetLastOutDoc(char *buf, int len)
+{
+	snprintf(buf, len, "%s", last_out);
+	return last_out[0] != 0;
+}
+
+const char *GetPrintFileName(void)
+{
+	return print_file;
+}
+
+/* ---- the product ---- */
+
+void GetProdNameCS(char *buf)
+{
+	strcpy(buf, "VPSign");
+}
+
+void GetProdVerCS(char *buf)
+{
+	strcpy(buf, standin("ProductVersion", "1.0"));
+}
+
+void GetCopyright(char *buf, int len)
+{
+	snprintf(buf, len, "%s", standin("Copyright", ""));
+}
+
+void SetMarkerState(int visible, int x1, int y1, int x2, int y2)
+{
+	log_cmd("signature marker %d (%d,%d)-(%d,%d)", visible, x1, y1, x2, y2);
+}
+
+void SetTextMarker(int x1, int y1, int x2, int y2)
+{
+	log_cmd("text marker (%d,%d)-(%d,%d)", x1, y1, x2, y2);
 }

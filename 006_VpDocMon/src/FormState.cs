@@ -1,0 +1,42 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace VpDocMon
+{
+    // Full screen for a form: borderless, topmost and covering its screen; Restore puts back what Maximize saved.
+    public class FormState
+    {
+	private bool bSaved = false;
+	private FormWindowState winState;
+	private FormBorderStyle brdStyle;
+	private bool topMost;
+	private Rectangle bounds;
+
+	public void Maximize(Form targetForm)
+	{
+	    if (!bSaved)
+	    {
+		winState = targetForm.WindowState;
+		brdStyle = targetForm.FormBorderStyle;
+		topMost = targetForm.TopMost;
+		bounds = targetForm.Bounds;
+		bSaved = true;
+	    }
+	    targetForm.WindowState = FormWindowState.Normal;
+	    targetForm.FormBorderStyle = FormBorderStyle.None;
+	    targetForm.TopMost = true;
+	    targetForm.Bounds = Screen.FromControl(targetForm).Bounds;
+	}
+
+	public void Restore(Form targetForm)
+	{
+	    if (!bSaved)
+		return;
+	    targetForm.FormBorderStyle = brdStyle;
+	    targetForm.TopMost = topMost;
+	    targetForm.Bounds = bounds;
+	    targetForm.WindowState = winState;
+	    bSaved = false;
+	}
+    }
+}
