@@ -22,10 +22,11 @@ namespace VpDocMon
 		bounds = targetForm.Bounds;
 		bSaved = true;
 	    }
-	    targetForm.WindowState = FormWindowState.Normal;
 	    targetForm.FormBorderStyle = FormBorderStyle.None;
 	    targetForm.TopMost = true;
-	    targetForm.Bounds = Screen.FromControl(targetForm).Bounds;
+	    targetForm.WindowState = FormWindowState.Normal;
+	    // after the window has left the maximized state
+	    targetForm.BeginInvoke((MethodInvoker)delegate { targetForm.Bounds = Screen.FromControl(targetForm).Bounds; });
 	}
 
 	public void Restore(Form targetForm)
@@ -34,8 +35,9 @@ namespace VpDocMon
 		return;
 	    targetForm.FormBorderStyle = brdStyle;
 	    targetForm.TopMost = topMost;
-	    targetForm.Bounds = bounds;
 	    targetForm.WindowState = winState;
+	    if (winState == FormWindowState.Normal)
+		targetForm.Bounds = bounds;
 	    bSaved = false;
 	}
     }

@@ -1979,6 +1979,7 @@ namespace VpDocMon
 	    }
 	}
 	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MainForm_Load entry");
+	CountRequiredSizeAndShow();
     }
 
     private void pictBox_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -2450,7 +2451,7 @@ namespace VpDocMon
     private void MainForm_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
     {
 	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MainForm_KeyUp entry "+ e.ToString());
-	switch (e.KeyValue)
+	switch ((int)e.KeyCode)
 	{
 	    case 13:	// Return
 		if ((e.Modifiers & Keys.Alt) == Keys.Alt)
