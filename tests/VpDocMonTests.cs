@@ -180,5 +180,114 @@ namespace VPsign.Tests
             File.WriteAllText(run.Dir + "vpsagent.in", "54 0 0\n");
             Assert.True(program.WaitForExit(10000));
         }
+        // with every toolbar button shown ([VpDocMon] ZoomGroup and InfoGroup 127)
+        const string Full = "[VpDocMon]\nWindowSize=Max\nZoomGroup=127\nInfoGroup=127\n[PrintFile]\nPrintName=PDF\n[VpsAgent]\nAdvFolder={dir}adv/\n";
+        const int PrintUnsigned = 51, PrintSigned = 81, SigWiz = 615, MarkText = 645, Index = 701, Slides = 731, Custom = 761, Browse = 791, Info = 881;
+
+        static string Shown(string name) => Run.Xdotool("search --sync --onlyvisible --name \"^" + name + "$\"").Trim();
+
+        [Fact]
+        public void InfoShowsTheAboutBoxAndTheListButtonsOpenTheirLists()
+        {
+            var run = Document(Full);
+            Directory.CreateDirectory(run.Dir + "adv");
+            File.WriteAllText(run.Dir + "adv/commercials.xml", "<commercials><commercial name=\"Spring offer\"/></commercials>");
+            foreach (string list in new[] { "browse", "slideshows", "custom" })
+                File.WriteAllText(run.Dir + "adv/" + list + ".xml", "<" + list + "><item name=\"one\"/></" + list + ">");
+            Process program;
+            string window = Start(run, out program, "", "MainForm_Load entry");
+            try
+            {
+                Click(window, Info);
+                Assert.NotEqual("", Shown("About VPSign"));
+                Run.Xdotool("key Return sleep 1");
+                var lists = new[] { new { x = Index, name = "Index of Commercials" }, new { x = Slides, name = "Index of Slide shows" },
+                    new { x = Custom, name = "Custom Actions" }, new { x = Browse, name = "Browse Commercials" } };
+                foreach (var list in lists)
+                {
+                    Click(window, list.x);
+                    string dialog = Shown(list.name);
+                    Assert.NotEqual("", dialog);
+                    Run.Xdotool("mousemove --window " + dialog + " 100 100 key Escape sleep 1");
+                }
+            }
+            finally { program.Kill(); }
+        }
+
+        [Fact]
+        public void TheSignatureWizardAndTheTextMarkerPassTheMarkedRectangleToThePad()
+        {
+            var run = Document(Full + "[StandIn]\nDocument={dir}doc.tif\n");
+            Process program;
+            string window = Start(run, out program);
+            try
+            {
+                foreach (var tool in new[] { new { x = SigWiz, name = "Signature Wizard", on = "command 66 (1,1)", marked = "signature marker 1 (", off = "command 66 (2,0)" },
+                    new { x = MarkText, name = "Mark Text", on = "command 87 (1,1)", marked = "text marker (", off = "command 87 (1,0)" } })
+                {
+                    Click(window, tool.x);
+                    Assert.Contains(tool.on, Log(run));
+                    Run.Xdotool("mousemove --window " + window + " 500 200 mousedown 1 sleep 0.3 mousemove --window " + window + " 550 250 sleep 0.3 mousemove --window " + window + " 600 300 sleep 0.3 mouseup 1 sleep 1");
+                    Click(Shown(tool.name), 90, 20);  // Start
+                    Assert.Matches(Regex.Escape(tool.marked) + @"\d+,\d+\)-\(\d+,\d+\)", Log(run));
+                    Click(window, tool.x);
+                    Assert.Contains(tool.off, Log(run));
+                }
+                Assert.Contains("command 66 (1,0)", Log(run));
+            }
+            finally { program.Kill(); }
+        }
+
+        static int PrintJobs() { string dir = Path.Combine(System.Environment.GetEnvironmentVariable("HOME"), "PDF"); return Directory.Exists(dir) ? Directory.GetFiles(dir).Length : 0; }
+
+        [Fact]
+        public void PrintLastUnsignedLastSignedAndOnThePadsRequest()
+        {
+            var run = Document(Full + "[StandIn]\nDocument={dir}doc.tif\nLastOutDoc={dir}signed.pdf\n");
+            Run.Tool("/usr/bin/tiff2pdf", "-o " + run.Dir + "signed.pdf " + run.Dir + "doc.tif");
+            Process program;
+            string window = Start(run, out program);
+            try
+            {
+                int jobs = PrintJobs();
+                Click(window, PrintUnsigned);
+                Assert.True(Run.Until(() => PrintJobs() == jobs + 1, 30));
+                Click(window, PrintSigned);
+                Assert.True(Run.Until(() => Log(run).Contains("Printing complete") && PrintJobs() == jobs + 2, 60), Log(run));
+                Assert.Contains("vprintpdf.exe with  /printto \"PDF\" \"" + run.Dir + "signed.pdf\"", Log(run));
+                File.Copy(run.Dir + "doc.tif", run.Dir + "request.tif");
+                File.WriteAllText(run.Dir + "vpsagent.in", "52 0 0 " + run.Dir + "request.tif\n");
+                Assert.True(Run.Until(() => !File.Exists(run.Dir + "request.tif") && PrintJobs() == jobs + 3, 30));
+            }
+            finally { program.Kill(); }
+        }
+
+        [Fact]
+        public void WithNoPrinterConfiguredPrintingSaysSoAndPrintsNothing()
+        {
+            var run = Document(Full.Replace("PrintName=PDF", "PrintName=") + "[StandIn]\nDocument={dir}doc.tif\n");
+            Process program;
+            string window = Start(run, out program);
+            try
+            {
+                int jobs = PrintJobs();
+                Click(window, PrintUnsigned);
+                Assert.NotEqual("", Shown("VpDocMon"));
+                Run.Xdotool("key Return sleep 3");
+                Assert.Equal(jobs, PrintJobs());
+                Assert.False(program.HasExited);
+            }
+            finally { program.Kill(); }
+        }
+
+        [Fact]
+        public void WithAutoCloseTheProgramEndsWhenThePadGoesIdle()
+        {
+            var run = Document(Ini.Replace("[VpDocMon]\n", "[VpDocMon]\nAutoClose=1\n"));
+            Process program;
+            string window = Start(run, out program);
+            Click(window, OK);
+            Assert.True(program.WaitForExit(10000));
+        }
     }
 }

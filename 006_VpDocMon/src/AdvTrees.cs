@@ -16,6 +16,8 @@ namespace VpDocMon
 	    StartPosition = FormStartPosition.CenterParent;
 	    ClientSize = new Size(360, 400);
 	    tvEntries.Dock = DockStyle.Fill;
+	    KeyPreview = true;
+	    KeyUp += new KeyEventHandler(delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Escape) Close(); });
 	    Controls.Add(tvEntries);
 	    try
 	    {

@@ -2777,7 +2777,7 @@ namespace VpDocMon
 	{
 	    float YPos = BFont.GetHeight(e.Graphics);
 
-	    DestRectangle.Size = e.Graphics.VisibleClipBounds.Size.ToSize();
+	    DestRectangle.Size = e.PageBounds.Size;
 	    e.Graphics.DrawImage(img, DestRectangle, SrcRectangle, GraphicsUnit.Pixel);
 
 	}
@@ -3998,7 +3998,7 @@ namespace VpDocMon
 	    else
 	    {
 		rect = new Rectangle(0, 0, 0, 0);
-		myMark.SetRectangle(rect);
+		myTextMark.SetRectangle(rect);
 	    }
 
 	    Common.myTextCtrl.MarkTextCtrl_Show();
@@ -4041,7 +4041,7 @@ namespace VpDocMon
 	    else
 	    {
 		rect = new Rectangle(0, 0, 0, 0);
-		myMark.SetRectangle(rect);
+		myTextMark.SetRectangle(rect);
 	    }
 
 	    Common.myTextCtrl.MarkTextCtrl_Show();

@@ -579,6 +579,7 @@ static int write_signed_copy(void)
 	fclose(f);
 	free(doc);
 	snprintf(last_out, sizeof last_out, "%s", name);
+	ini_put("StandIn", "LastOutDoc", name, config_path());
 	log_cmd("signed document written to %s", name);
 	return 1;
 }
@@ -676,10 +677,11 @@ int GetLastViewDoc(char *buf, int len)
 	return pad_doc[0] != 0;
 }
 
+/* the signed copy the pad wrote last, kept in [StandIn] LastOutDoc */
 int GetLastOutDoc(char *buf, int len)
 {
-	snprintf(buf, len, "%s", last_out);
-	return last_out[0] != 0;
+	snprintf(buf, len, "%s", last_out[0] ? last_out : standin("LastOutDoc", ""));
+	return buf[0] != 0;
 }
 
 const char *GetPrintFileName(void)
