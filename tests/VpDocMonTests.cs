@@ -22,10 +22,11 @@ namespace VPsign.Tests
         static string Log(Run run) => File.Exists(run.Dir + "vpsusb.log") ? File.ReadAllText(run.Dir + "vpsusb.log") : "";
         static int Count(Run run, string text) => Regex.Matches(Log(run), Regex.Escape(text)).Count;
 
+        /// <summary>A 2-page TIFF; the first page has a red band across its top.</summary>
         static Run Document(string ini = Ini)
         {
             var run = new Run(ini);
-            Run.Tool("/usr/bin/convert", "-size 850x1100 xc:white xc:lightblue -depth 8 " + run.Dir + "doc.tif");
+            Run.Tool("/usr/bin/convert", "-size 850x1100 xc:white -fill red -draw \"rectangle 0,0 849,99\" xc:lightblue -depth 8 " + run.Dir + "doc.tif");
             return run;
         }
 
@@ -96,8 +97,14 @@ namespace VPsign.Tests
             string window = Start(run, out program);
             try
             {
-                foreach (int button in new[] { ZoomIn, FitWidth, Landscape, Portrait })
+                foreach (int button in new[] { ZoomIn, FitWidth, Landscape })
                     Click(window, button);
+                Click(window, 497, 32);  // the zoom list: 50 %
+                Click(window, 472, 71);
+                Run.Tool("/usr/bin/import", "-window " + window + " " + run.Dir + "shot.png");
+                string[] band = Run.Tool("/usr/bin/convert", run.Dir + "shot.png -fuzz 20% -fill white +opaque red -trim -format %w,%h info:").Split(',');
+                Assert.True(int.Parse(band[1]) > int.Parse(band[0]), "the page is turned in landscape: its top band stands upright");
+                Click(window, Portrait);
                 Menu(window, 108);  // Show log
                 Menu(window, 130);  // Left-side toolbars
                 string log = Log(run);

@@ -1668,7 +1668,7 @@ namespace VpDocMon
 	    if (Common.bSplitPage)
 		BmpSize = new Size(PicImageSize.Width, PicImageSize.Height/2);
 	    else if (Common.bLandPage)
-		BmpSize = new Size(PicImageSize.Height, PicImageSize.Width);
+		BmpSize = PicImageSize;
 	    else
 		BmpSize = PicImageSize;
 
@@ -1683,6 +1683,8 @@ namespace VpDocMon
 	    else
 		splitContainer1.Panel1.AutoScrollMinSize = new Size(BmpSize.Height, BmpSize.Width);
 	    pTemp.Rescale(BmpSize, FREE_IMAGE_FILTER.FILTER_BICUBIC);
+	    if (Common.bLandPage)
+		pTemp.Rotate(90);
 	    if (pTempBottom != null)
 		pTempBottom.Rescale(BmpSize, FREE_IMAGE_FILTER.FILTER_BICUBIC);
 	    ReplaceBitmap(pTemp, pTempBottom);
