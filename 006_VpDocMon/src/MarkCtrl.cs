@@ -4,15 +4,15 @@ using System.Windows.Forms;
 
 namespace VpDocMon
 {
-    // Tool window of the signature wizard on the fly: Start passes the rectangle marked on the page to the pad.
-    public class OnTheFlyCtrl : Form
+    // A small tool window whose Start button passes the rectangle marked on the page to the pad.
+    public abstract class MarkToolWindow : Form
     {
-	private bool bStarted = false;
-	private Button btnStart = new Button();
+	protected bool bStarted = false;
+	protected Button btnStart = new Button();
 
-	public OnTheFlyCtrl()
+	protected MarkToolWindow(string sTitle)
 	{
-	    Text = "Signature Wizard";
+	    Text = sTitle;
 	    FormBorderStyle = FormBorderStyle.FixedToolWindow;
 	    ControlBox = false;
 	    ShowInTaskbar = false;
@@ -25,11 +25,21 @@ namespace VpDocMon
 
 	public bool bIsStarted() { return bStarted; }
 
+	public abstract void StartSigWiz();
+
+	public abstract void StopSigWiz();
+    }
+
+    // The signature wizard on the fly: the pad's signature marker.
+    public class OnTheFlyCtrl : MarkToolWindow
+    {
+	public OnTheFlyCtrl() : base("Signature Wizard") { }
+
 	public void OnTheFlyCtrl_Show() { bStarted = false; btnStart.Enabled = true; }
 
 	public void OnTheFlyCtrl_Hide() { bStarted = false; }
 
-	public void StartSigWiz()
+	public override void StartSigWiz()
 	{
 	    if (!Common.bShowShape || Common.theForm == null)
 		return;
@@ -40,7 +50,7 @@ namespace VpDocMon
 	    btnStart.Enabled = false;
 	}
 
-	public void StopSigWiz()
+	public override void StopSigWiz()
 	{
 	    if (!bStarted)
 		return;
@@ -50,27 +60,12 @@ namespace VpDocMon
 	}
     }
 
-    // Tool window of the text marking: Start passes the rectangle marked on the page to the pad's text marker.
-    public class MarkTextCtrl : Form
+    // The text marking: the pad's text marker.
+    public class MarkTextCtrl : MarkToolWindow
     {
 	private const int SET_TEXT_MARK = 87;
-	private bool bStarted = false;
-	private Button btnStart = new Button();
 
-	public MarkTextCtrl()
-	{
-	    Text = "Mark Text";
-	    FormBorderStyle = FormBorderStyle.FixedToolWindow;
-	    ControlBox = false;
-	    ShowInTaskbar = false;
-	    ClientSize = new Size(180, 40);
-	    btnStart.Text = "Start";
-	    btnStart.Dock = DockStyle.Fill;
-	    btnStart.Click += new EventHandler(delegate { StartSigWiz(); });
-	    Controls.Add(btnStart);
-	}
-
-	public bool bIsStarted() { return bStarted; }
+	public MarkTextCtrl() : base("Mark Text") { }
 
 	public void MarkTextCtrl_Show()
 	{
@@ -85,7 +80,7 @@ namespace VpDocMon
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_TEXT_MARK, 1, 0);
 	}
 
-	public void StartSigWiz()
+	public override void StartSigWiz()
 	{
 	    if (!Common.bShowMarkText || Common.theForm == null)
 		return;
@@ -96,7 +91,7 @@ namespace VpDocMon
 	    btnStart.Enabled = false;
 	}
 
-	public void StopSigWiz()
+	public override void StopSigWiz()
 	{
 	    if (!bStarted)
 		return;
