@@ -101,17 +101,16 @@ namespace FreeImageAPI
 		FREE_IMAGE_FORMAT fileFormat = FREE_IMAGE_FORMAT.FIF_UNKNOWN;
 		int frames = 1;
 
-		FreeImageBitmap(FIBITMAP dib, bool own)
+		public FreeImageBitmap(FIBITMAP dib)
 		{
 			if (dib.IsNull)
 				throw new ArgumentException("no image");
 			this.dib = dib;
 		}
 
-		public FreeImageBitmap(FIBITMAP dib) : this(dib, true) { }
-		public FreeImageBitmap(int width, int height) : this(FreeImage.Allocate(width, height, 24, 0, 0, 0), true) { }
-		public FreeImageBitmap(FreeImageBitmap original) : this(FreeImage.Clone(original.dib), true) { }
-		public FreeImageBitmap(FreeImageBitmap original, Size newSize) : this(FreeImage.Rescale(original.dib, newSize.Width, newSize.Height, FREE_IMAGE_FILTER.FILTER_BICUBIC), true) { }
+		public FreeImageBitmap(int width, int height) : this(FreeImage.Allocate(width, height, 24, 0, 0, 0)) { }
+		public FreeImageBitmap(FreeImageBitmap original) : this(FreeImage.Clone(original.dib)) { }
+		public FreeImageBitmap(FreeImageBitmap original, Size newSize) : this(FreeImage.Rescale(original.dib, newSize.Width, newSize.Height, FREE_IMAGE_FILTER.FILTER_BICUBIC)) { }
 
 		public FreeImageBitmap(Stream stream, FREE_IMAGE_FORMAT format)
 		{

@@ -19,7 +19,7 @@ static char *trim(char *s)
 	return s;
 }
 
-static char *read_all(const char *path)
+char *read_all(const char *path, size_t *len)
 {
 	FILE *f = fopen(path, "rb");
 	long n;
@@ -33,6 +33,8 @@ static char *read_all(const char *path)
 	n = (long)fread(d, 1, n, f);
 	d[n] = 0;
 	fclose(f);
+	if (len)
+		*len = (size_t)n;
 	return d;
 }
 
@@ -57,7 +59,7 @@ int ini_get(const char *section, const char *key, const char *def, char *buf, in
 	buf[0] = 0;
 	if (size > 1)
 		buf[1] = 0;
-	data = path ? read_all(path) : NULL;
+	data = path ? read_all(path, NULL) : NULL;
 	for (line = data; line && *line; line = next) {
 		char *t, *eq;
 		next = strchr(line, '\n');
@@ -117,7 +119,7 @@ int ini_put(const char *section, const char *key, const char *value, const char 
 	char *tmp;
 	if (!section || !path)
 		return 0;
-	data = read_all(path);
+	data = read_all(path, NULL);
 	len = data ? strlen(data) : 0;
 	tmp = malloc(strlen(path) + 8);
 	sprintf(tmp, "%s.tmp~", path);

@@ -350,6 +350,13 @@ static int doc_format(void)
 	return fif >= 0 ? fif : FreeImage_GetFIFFromFilename(pad_doc);
 }
 
+/* the pad's screen: [VpsAgent] BmpWidth x BmpHeight */
+void GetDeviceSize(char *width, char *height)
+{
+	ini_get("VpsAgent", "BmpWidth", "768", width, 10, config_path());
+	ini_get("VpsAgent", "BmpHeight", "1024", height, 10, config_path());
+}
+
 /* renders the current page as a BMP file scaled into the device size */
 static void render_page(void)
 {
@@ -359,7 +366,7 @@ static void render_page(void)
 	unsigned char *data;
 	unsigned size, w, h;
 	int fif = doc_format(), dev_w, dev_h;
-	char val[32];
+	char val_w[10], val_h[10];
 
 	free(page_bmp);
 	page_bmp = NULL;
@@ -381,10 +388,9 @@ static void render_page(void)
 		FreeImage_Unload(page);
 	if (!rgb)
 		return;
-	ini_get("VpsAgent", "BmpWidth", "768", val, sizeof val, config_path());
-	dev_w = atoi(val);
-	ini_get("VpsAgent", "BmpHeight", "1024", val, sizeof val, config_path());
-	dev_h = atoi(val);
+	GetDeviceSize(val_w, val_h);
+	dev_w = atoi(val_w);
+	dev_h = atoi(val_h);
 	w = FreeImage_GetWidth(rgb);
 	h = FreeImage_GetHeight(rgb);
 	if (dev_w > 0 && dev_h > 0) {
@@ -510,12 +516,6 @@ unsigned char VpsGetVpadStat(void)
 	return (unsigned char)pad_state;
 }
 
-void GetDeviceSize(char *width, char *height)
-{
-	ini_get("VpsAgent", "BmpWidth", "768", width, 10, config_path());
-	ini_get("VpsAgent", "BmpHeight", "1024", height, 10, config_path());
-}
-
 void VpsGetPicSize(intptr_t *height, intptr_t *width)
 {
 	char w[10], h[10];
@@ -536,28 +536,12 @@ static unsigned long long fnv1a(const unsigned char *p, size_t n)
 	return h;
 }
 
-static unsigned char *read_file(const char *name, size_t *n)
-{
-	FILE *f = fopen(name, "rb");
-	unsigned char *buf;
-	long len;
-	if (!f)
-		return NULL;
-	fseek(f, 0, SEEK_END);
-	len = ftell(f);
-	fseek(f, 0, SEEK_SET);
-	buf = malloc(len + 1);
-	*n = fread(buf, 1, len, f);
-	fclose(f);
-	return buf;
-}
-
 static int write_signed_copy(void)
 {
 	const char *base = strrchr(pad_doc, '/'), *ext;
 	char dir[4096], name[4096];
 	size_t n;
-	unsigned char *doc = read_file(pad_doc, &n);
+	unsigned char *doc = (unsigned char *)read_all(pad_doc, &n);
 	FILE *f;
 	if (!doc)
 		return 0;
@@ -588,7 +572,7 @@ static int write_signed_copy(void)
 int VpsValidateFile(const char *file, char *msg, int len)
 {
 	size_t n;
-	unsigned char *doc = read_file(file, &n), *seal = NULL, *p;
+	unsigned char *doc = (unsigned char *)read_all(file, &n), *seal = NULL, *p;
 	char serial[64];
 	unsigned long long hash;
 	int res;
@@ -596,7 +580,6 @@ int VpsValidateFile(const char *file, char *msg, int len)
 		snprintf(msg, len, "Unable to read %s.", file);
 		return -1;
 	}
-	doc[n] = 0;
 	for (p = doc; n >= strlen(SEAL) && p <= doc + n - strlen(SEAL); p++)
 		if (memcmp(p, SEAL, strlen(SEAL)) == 0)
 			seal = p;
