@@ -37,7 +37,7 @@ namespace VPsign.Tests
                 Assert.True(Run.Until(() => Window() != "", 20));
                 string window = Window();
                 System.Threading.Thread.Sleep(2000);
-                Click(window, 50);   // Echo
+                Run.Xdotool("mousemove --window " + window + " 50 24 click --repeat 2 --delay 10 1 sleep 1");  // Echo twice: the second waits on the first's reply
                 Click(window, 135);  // Beep
                 Click(window, 410);  // Export
                 Export("type \"" + run.Dir + "list.csv\"");

@@ -75,6 +75,8 @@ namespace VPsign.Tests
             Assert.Contains("[ScParam1]", record);
             Assert.Contains("UserName=ann", record);
             Assert.Contains("JobName=job", record);
+            Assert.Contains("InScript=None\n", record);   // the template names no scripts: RunTime.INI's defaults
+            Assert.Contains("OutScript=None\n", record);
         }
 
         [Fact]

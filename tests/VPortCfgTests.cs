@@ -20,12 +20,12 @@ namespace VPsign.Tests
 
         /// <summary>The configuration dialog as MainForm's constructor builds it (settings, registration,
         /// pages), shown without the modal loop and the exit that follow it there.</summary>
-        static ConfigurationForm Open(bool full = false)
+        static ConfigurationForm Open(bool full = false, bool admin = true)
         {
             StandInSetLiteVersionForTest(full ? 0 : 1);
             try
             {
-                Configuration.Common.bIsAdmin = Configuration.WinDLL.VpsIsAdminMode();
+                Configuration.Common.bIsAdmin = Configuration.WinDLL.VpsIsAdminMode() && admin;
                 Configuration.Common.LoadIni();
                 var main = (Configuration.MainForm)FormatterServices.GetUninitializedObject(typeof(Configuration.MainForm));
                 Configuration.Common.theForm = main;
@@ -56,9 +56,12 @@ namespace VPsign.Tests
         [Fact]
         public void TheDialogOpensOnTheAgentPageShowingTheSettings()
         {
-            Settings("[VpsAgent]\nInkColor=blue\n");
+            Settings("MellavioInt=1\n[VpsAgent]\nInkColor=blue\n");
             using (var form = Open())
             {
+                var webService = Setting(Page<ServerControl>(form), "Web service address");
+                Assert.Equal("127.0.0.1:50500", webService.Text);
+                Assert.True(webService.Enabled);
                 Assert.Equal(new[] { "VPortal Connection", "Document Folders", "Folder Cleanup", "VPad Network Connection", "VPort Agent", "MelteZa VPad" },
                     form.m_tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("VPort Agent", form.m_tree.SelectedNode.Text);
@@ -103,6 +106,23 @@ namespace VPsign.Tests
                 form.m_restoreBtn.PerformClick();
                 Assert.True(tray.Checked);
             }
+        }
+
+        [Fact]
+        public void AUserWhoIsNotAnAdministratorSavesAChangeOnTheShippedSettings()
+        {
+            Settings();
+            string saved = AppDomain.CurrentDomain.BaseDirectory + "config.ini";  // where SaveIni(false) puts a user's settings
+            File.Delete(saved);
+            using (var form = Open(admin: false))
+            {
+                Assert.False(Setting(Page<ServerControl>(form), "Web service address").Enabled);
+                Field<CheckBox>(Page<AgentControl>(form), "cbSysTray").Checked = true;
+                var report = System.Threading.Tasks.Task.Run(() => Run.Tool("/usr/bin/timeout", "5 /usr/bin/xdotool search --sync --name ^VPortCfg$ sleep 1 key --window %1 Return"));
+                form.m_applyBtn.PerformClick();
+                report.Wait();
+            }
+            Assert.Contains("SysTray=1", File.ReadAllText(saved));
         }
 
         [Fact]

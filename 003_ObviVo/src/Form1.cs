@@ -47,9 +47,14 @@ namespace ObviVo
             Controls.Add(btn);
         }
 
-        /// <summary>Sends the command to the VPad and lists it until its reply arrives.</summary>
+        /// <summary>Sends the command to the VPad and lists it until its reply arrives; while a reply
+        /// is pending, VpsSetNetCmd drops the command, and it is not listed.</summary>
         internal void SendNetCmd(string sCmd)
         {
+            tmrReply_Tick(this, EventArgs.Empty);
+            int iLast = lvCommands.Items.Count - 1;
+            if (iLast >= 0 && lvCommands.Items[iLast].SubItems[1].Text.Length == 0)
+                return;
             lvCommands.Items.Add(new ListViewItem(new[] { sCmd, "" }));
             WinDLL.VpsSetNetCmd(sCmd);
         }
