@@ -12,13 +12,27 @@ namespace VPsign.Tests
         const string Ini = "[VpDocMon]\nWindowSize=Max\n[StandIn]\nDocument={dir}doc.tif\n";
 
         // the toolbar at the top: buttons 30 px apart in their groups, centred at y 29
-        const int OK = 21, Load = 111, Send = 141, Landscape = 215, Portrait = 185, ZoomIn = 445, FitWidth = 585, Validate = 791, Exit = 851;
+        const int OK = 21, Load = 111, Up = 261, Send = 141, Landscape = 215, Portrait = 185, ZoomIn = 445, FitWidth = 585, Validate = 791, Exit = 851;
 
         static string Window() => Run.Xdotool("search --onlyvisible --name \"VPort Document Monitor\"").Trim();
         static void Click(string window, int x, int y = 29) => Run.Xdotool("mousemove --window " + window + " " + x + " " + y + " click 1 sleep 1");
         static void Keys(string window, string keys) => Run.Xdotool("mousemove --window " + window + " 600 300 " + keys + " sleep 1");
         /// <summary>Opens the context menu on the page and picks the item that far below the pointer.</summary>
         static void Menu(string window, int item) { Run.Xdotool("mousemove --window " + window + " 600 300 click 3 sleep 1"); Click(window, 660, 300 + item); }
+        static void LoadFile(string window, string file)
+        {
+            Click(window, Load);
+            Run.Xdotool("search --sync --onlyvisible --name \"Select a Document File\" sleep 1 mousemove --window %1 300 200 type \"" + file + "\"");
+            Run.Xdotool("key Return sleep 2");
+        }
+        /// <summary>The text of the message box shown (Ctrl+C copies it), which is then closed.</summary>
+        static string BoxText(string title)
+        {
+            Run.Xdotool("search --sync --onlyvisible --name \"^" + title + "$\" sleep 1 mousemove --window %1 50 30 key ctrl+c sleep 1");
+            string text = System.Windows.Forms.Clipboard.GetText();
+            Run.Xdotool("key Return sleep 1");
+            return text;
+        }
         static string Log(Run run) => File.Exists(run.Dir + "vpsusb.log") ? File.ReadAllText(run.Dir + "vpsusb.log") : "";
         static int Count(Run run, string text) => Regex.Matches(Log(run), Regex.Escape(text)).Count;
 
@@ -78,7 +92,7 @@ namespace VPsign.Tests
                 Assert.Equal(1, Count(run, "command 47 (0,0)"));
 
                 File.WriteAllText(run.Dir + "vpsagent.in", "49 0 0\n");  // the pad gets the next document
-                Assert.True(Run.Until(() => Count(run, "callback received 49") > 1, 10));
+                Assert.True(Run.Until(() => Count(run, "callback received 49") > 1 && Count(run, "callback received 46, 1, 2") > 1, 10));
                 System.Threading.Thread.Sleep(1000);
                 Menu(window, 181);  // Undo signature
                 Assert.True(Run.Until(() => Log(run).Contains("command 61 (0,0)"), 10));
@@ -133,14 +147,13 @@ namespace VPsign.Tests
                 Keys(window, "key Next");
                 Assert.True(Run.Until(() => Count(run, "Document contains 2 pages.") > 1, 10));
 
-                Click(window, Load);
-                Run.Xdotool("search --sync --onlyvisible --name \"Select a Document File\" sleep 1 mousemove --window %1 300 200 type \"" + copy + "\"");
-                Run.Xdotool("key Return sleep 2");
+                LoadFile(window, copy);
                 Assert.True(Run.Until(() => Log(run).Contains("LoadImageFile " + copy + " entry"), 10));
+                Click(window, Up);  // on page 1 of the loaded file: disabled
+                Assert.Equal(0, Count(run, "btnPrev_Click entry"));
 
                 Click(window, Validate);
-                Assert.NotEqual("", Run.Xdotool("search --sync --onlyvisible --name \"VPSign Document Viewer\"").Trim());
-                Run.Xdotool("key Return sleep 1");
+                Assert.Contains("The document was not signed on the VPad.", BoxText("VPSign Document Viewer"));
 
                 Click(window, Send);  // no VpSendFile.exe in the install folder: nothing happens
                 File.WriteAllText(sender, "#!/bin/sh\necho \"$@\" > " + run.Dir + "sent.txt\n");
@@ -161,11 +174,12 @@ namespace VPsign.Tests
             string window = Start(run, out program);
             Click(window, OK);
             Assert.True(Run.Until(() => File.Exists(run.Dir + "doc_signed.tif") && Log(run).Contains("callback received 50"), 10));
+            LoadFile(window, run.Dir + "doc_signed.tif");
+            Click(window, Validate);
+            Assert.Contains("The document was signed on the VPad VP0000001.", BoxText("VPSign Document Viewer"));
             program.Kill();
             run.Programs();
             string message;
-            Assert.Equal(0, VpDocMon.WinDLL.ValidateFile(run.Dir + "doc_signed.tif", out message));
-            Assert.Contains("signed on the VPad", message);
             Assert.Equal(1, VpDocMon.WinDLL.ValidateFile(run.Dir + "doc.tif", out message));
             byte[] changed = File.ReadAllBytes(run.Dir + "doc_signed.tif");
             changed[200] ^= 0xFF;
@@ -189,7 +203,7 @@ namespace VPsign.Tests
         }
         // with every toolbar button shown ([VpDocMon] ZoomGroup and InfoGroup 127)
         const string Full = "[VpDocMon]\nWindowSize=Max\nZoomGroup=127\nInfoGroup=127\n[PrintFile]\nPrintName=PDF\n[VpsAgent]\nAdvFolder={dir}adv/\n";
-        const int PrintUnsigned = 51, PrintSigned = 81, SigWiz = 615, MarkText = 645, Index = 701, Slides = 731, Custom = 761, Browse = 791, Info = 881;
+        const int PrintUnsigned = 51, PrintSigned = 81, SigWiz = 615, MarkText = 645, Index = 701, Slides = 731, Custom = 761, Browse = 791, Config = 821, Info = 881;
 
         static string Shown(string name) => Run.Xdotool("search --sync --onlyvisible --name \"^" + name + "$\"").Trim();
 
@@ -198,8 +212,9 @@ namespace VPsign.Tests
         {
             var run = Document(Full);
             Directory.CreateDirectory(run.Dir + "adv");
-            File.WriteAllText(run.Dir + "adv/commercials.xml", "<commercials><commercial name=\"Spring offer\"/></commercials>");
-            foreach (string list in new[] { "browse", "slideshows", "custom" })
+            File.WriteAllText(run.Dir + "adv/commercials.xml", "<commercials><commercial name=\"Spring offer\" file=\"" + run.Dir + "spring.png\" timeout=\"15\"/></commercials>");
+            File.WriteAllText(run.Dir + "adv/slideshows.xml", "<slideshows><slideshow name=\"Summer\" list=\"" + run.Dir + "summer.lst\"/></slideshows>");
+            foreach (string list in new[] { "browse", "custom" })
                 File.WriteAllText(run.Dir + "adv/" + list + ".xml", "<" + list + "><item name=\"one\"/></" + list + ">");
             Process program;
             string window = Start(run, out program, "", "MainForm_Load entry");
@@ -208,15 +223,22 @@ namespace VPsign.Tests
                 Click(window, Info);
                 Assert.NotEqual("", Shown("About VPSign"));
                 Run.Xdotool("key Return sleep 1");
-                var lists = new[] { new { x = Index, name = "Index of Commercials" }, new { x = Slides, name = "Index of Slide shows" },
-                    new { x = Custom, name = "Custom Actions" }, new { x = Browse, name = "Browse Commercials" } };
+                var lists = new[] { new { x = Index, name = "Index of Commercials", picked = "commercial " + run.Dir + "spring.png for 15 s" },
+                    new { x = Slides, name = "Index of Slide shows", picked = "slide show " + run.Dir + "summer.lst" },
+                    new { x = Custom, name = "Custom Actions", picked = "" }, new { x = Browse, name = "Browse Commercials", picked = "" } };
                 foreach (var list in lists)
                 {
                     Click(window, list.x);
                     string dialog = Shown(list.name);
                     Assert.NotEqual("", dialog);
-                    Run.Xdotool("mousemove --window " + dialog + " 100 100 key Escape sleep 1");
+                    Run.Xdotool("mousemove --window " + dialog + " 100 100 key Return sleep 1 key Escape sleep 1");  // picks the first entry
+                    Assert.Contains(list.picked, Log(run));
                 }
+                Click(window, Config);
+                System.Threading.Thread.Sleep(8000);  // past the 5 seconds the button waits
+                bool open = Run.Xdotool("search --onlyvisible --name \"^VPort Configuration\"") != "";
+                Run.Tool("/usr/bin/pkill", "-f VPortCfg.exe");
+                Assert.True(open);
             }
             finally { program.Kill(); }
         }

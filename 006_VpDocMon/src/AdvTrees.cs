@@ -18,6 +18,8 @@ namespace VpDocMon
 	    tvEntries.Dock = DockStyle.Fill;
 	    KeyPreview = true;
 	    KeyUp += new KeyEventHandler(delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Escape) Close(); });
+	    tvEntries.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(delegate(object sender, TreeNodeMouseClickEventArgs e) { Pick(e.Node.Tag as XmlElement); });
+	    tvEntries.KeyUp += new KeyEventHandler(delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter && tvEntries.SelectedNode != null) Pick(tvEntries.SelectedNode.Tag as XmlElement); });
 	    Controls.Add(tvEntries);
 	    try
 	    {
@@ -42,13 +44,43 @@ namespace VpDocMon
 		string sText = element.GetAttribute("name");
 		if (sText.Length == 0)
 		    sText = element.HasChildNodes && element.FirstChild is XmlText ? element.InnerText : element.Name;
-		AddNodes(nodes.Add(sText).Nodes, element);
+		TreeNode node = nodes.Add(sText);
+		node.Tag = element;
+		AddNodes(node.Nodes, element);
 	    }
+	}
+
+	// What picking an entry (double-click or Enter) does: nothing, unless the list says.
+	protected virtual void Pick(XmlElement entry)
+	{
 	}
     }
 
-    public class FormTree : AdvTree { public FormTree() : base("Index of Commercials", "commercials.xml") { } }
+    // A picked commercial is shown on the pad for its time-out: <commercial name="..." file="..." timeout="..."/>
+    public class FormTree : AdvTree
+    {
+	public FormTree() : base("Index of Commercials", "commercials.xml") { }
+
+	protected override void Pick(XmlElement entry)
+	{
+	    int iTimeOut;
+	    if (entry == null || !entry.HasAttribute("file"))
+		return;
+	    int.TryParse(entry.GetAttribute("timeout"), out iTimeOut);
+	    WinDLL.VpsVpsSetAdFile(entry.GetAttribute("file"), iTimeOut);
+	}
+    }
     public class BrowseTree : AdvTree { public BrowseTree() : base("Browse Commercials", "browse.xml") { } }
-    public class SlideTree : AdvTree { public SlideTree() : base("Index of Slide shows", "slideshows.xml") { } }
+    // A picked slide show's list goes to the pad: <slideshow name="..." list="..."/>
+    public class SlideTree : AdvTree
+    {
+	public SlideTree() : base("Index of Slide shows", "slideshows.xml") { }
+
+	protected override void Pick(XmlElement entry)
+	{
+	    if (entry != null && entry.HasAttribute("list"))
+		WinDLL.VpsVpsSetAdList(entry.GetAttribute("list"));
+	}
+    }
     public class CustomTree : AdvTree { public CustomTree() : base("Custom Actions", "custom.xml") { } }
 }

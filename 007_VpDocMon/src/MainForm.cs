@@ -78,6 +78,7 @@ namespace VpDocMon
                 Properties.Settings.Default.InitFolder = sInitFolder;
                 Properties.Settings.Default.Save();
                 LoadFileToMemory();
+                iPageNum = 0;
                 LoadImageFile(0);
                 CountRequiredSizeAndShow();
 

@@ -161,13 +161,15 @@ void SetSignPdfFileName(const char *name)
 
 /* ---- programs ---- */
 
-/* runs a command line (a quoted program and its arguments) and waits up to secs seconds;
-   programs named *.exe that are .NET assemblies run under mono */
+/* runs a command line (a quoted program and its arguments) and waits up to secs seconds
+   for it to end, then returns and leaves it running; programs named *.exe that are .NET
+   assemblies run under mono */
 static int run_and_wait(const char *cmdline, int secs)
 {
 	char cmd[8192];
 	const char *exe = cmdline, *end;
-	int quoted, rc;
+	int quoted, rc, i;
+	pid_t pid, done;
 	if (!cmdline || !*cmdline)
 		return 0;
 	while (*exe == ' ')
@@ -180,10 +182,23 @@ static int run_and_wait(const char *cmdline, int secs)
 		end = exe + strlen(exe);
 	snprintf(cmd, sizeof cmd, "f=\"%.*s\"; [ -e \"$f\" ] || exit 127; "
 		"if head -c2 \"$f\" | grep -q MZ; then set -- mono \"$f\"; else set -- \"$f\"; fi; "
-		"timeout %d \"$@\" %s", (int)(end - exe), exe, secs > 0 ? secs : 86400,
-		*end == '"' ? end + 1 : end);
-	rc = system(cmd);
-	return rc != -1 && WEXITSTATUS(rc) != 127;
+		"exec \"$@\" %s", (int)(end - exe), exe, *end == '"' ? end + 1 : end);
+	pid = fork();
+	if (pid < 0)
+		return 0;
+	if (pid == 0) {
+		execl("/bin/sh", "sh", "-c", cmd, (char *)NULL);
+		_exit(127);
+	}
+	for (i = 0; secs <= 0 || i < secs * 10; i++) {
+		done = waitpid(pid, &rc, WNOHANG);
+		if (done == pid)
+			return !(WIFEXITED(rc) && WEXITSTATUS(rc) == 127);
+		if (done < 0)
+			return 1;
+		usleep(100000);
+	}
+	return 1;
 }
 
 int RunAndWait(const char *cmdline, int secs)
@@ -462,6 +477,8 @@ static void *agent_inbox(void *arg)
 				pthread_mutex_unlock(&pad_lock);
 				log_cmd("agent sends %d (%d,%d) %s", cmd, p1, p2, line + n);
 				post_callback(cmd, p1, p2);
+				if (cmd == 49 && pad_state == STATE_BUSY)
+					post_callback(46, pad_page, pad_pages);
 			}
 			fclose(f);
 		}
@@ -697,4 +714,15 @@ void SetMarkerState(int visible, int x1, int y1, int x2, int y2)
 void SetTextMarker(int x1, int y1, int x2, int y2)
 {
 	log_cmd("text marker (%d,%d)-(%d,%d)", x1, y1, x2, y2);
+}
+
+/* the commercial the pad shows for timeout seconds, and the list of a slide show */
+void VpsSetAdFile(const char *file, int timeout)
+{
+	log_cmd("commercial %s for %d s", file ? file : "", timeout);
+}
+
+void VpsSetAdFileList(const char *file, const char *folder)
+{
+	log_cmd("slide show %s in %s", file ? file : "", folder ? folder : "");
 }
