@@ -18,7 +18,7 @@ namespace VPsign.Tests
         static string Page(int page, string lines, string fields = "") => "<Page PgNum=\"" + page + "\"><SIG_WIZ_DATA LineOfst=\"0\">" + lines + "</SIG_WIZ_DATA>" + fields + "</Page>";
 
         /// <summary>A two-page print job at 100 dpi with its template, run through RunTimeDataManage.exe.</summary>
-        static Run Job(string template, bool ini = true)
+        static Run Job(string template, bool ini = true, string index = null)
         {
             var run = new Run("[General]\nImageFolder={dir}inbox/\nDataFolder={dir}data/\nTemplFolder={dir}tmpl/\nScrFolder={dir}\n[VPrint]\nVPrintWidth=8.50\n[StandIn]\nSerial=VP42\n");
             string d = run.Dir;
@@ -33,7 +33,9 @@ namespace VPsign.Tests
             if (ini)
                 File.WriteAllText(d + "inbox/job.ini", "[Document]\nName=INV_0042.tif\nHorizontalResolution=100\nVerticalResolution=100\n"
                     + "PaperWidth=850\nPaperLength=1100\nUserName=ann\nMachineName=pc7\nPages=2\n[TXT]\nCount=2\nFILE0=" + d + "inbox/p1.txt\nFILE1=" + d + "inbox/p2.txt\n"
-                    + "[TIFF]\nCount=2\nFILE0=" + d + "inbox/p1.tif\nFILE1=" + d + "inbox/p2.tif\n[RunTime]\nTemplatePath=t.xml\n");
+                    + "[TIFF]\nCount=2\nFILE0=" + d + "inbox/p1.tif\nFILE1=" + d + "inbox/p2.tif\n" + (index == null ? "[RunTime]\nTemplatePath=t.xml\n" : ""));
+            if (index != null)
+                File.WriteAllText(d + "tmpl/IndexTemplats.xml", "<TemPlateIndexFile><XmlFileVer v=\"1.0\"/>" + index + "</TemPlateIndexFile>");
             return run.Start("RunTimeDataManage.exe", d + "inbox/job.ini " + d + "inbox/INV_0042.tif");
         }
 
@@ -92,6 +94,26 @@ namespace VPsign.Tests
             Assert.Contains("area page=1 kind=Mandatory group=1 rect=600,550,650,750\n", areas);
             Assert.Contains("area page=2 kind=Mandatory group=1 rect=250,450,300,750\n", areas);
             Assert.StartsWith("%PDF", File.ReadAllText(run.Dir + "inbox/Signed_Invoice 4711.pdf"));
+        }
+
+        [Fact]
+        public void FileNameRulesLongerThanTheNameTakeWhatIsThere()
+        {
+            // the index: a key whose value is shorter than its length is no match, the next entry is
+            string index = "<FileTypeIndex Enabled=\"True\" XMLFileName=\"other.xml\"><FileIdent><IdData IdType=\"FileName\"><Delim>_</Delim>"
+                + "<WordData Type=\"KeyValPair\"><Key>INV</Key><KeyWord>0042.tif00</KeyWord><ValueWordLen>10</ValueWordLen></WordData></IdData></FileIdent></FileTypeIndex>"
+                + "<FileTypeIndex Enabled=\"True\" XMLFileName=\"t.xml\"><FileIdent><IdData IdType=\"FileName\"><Delim>None</Delim>"
+                + "<WordData Type=\"WordOfstPair\"><KeyWord>INV</KeyWord></WordData></IdData></FileIdent></FileTypeIndex>";
+            string pair = "<Key>INV_00</Key><ValueWordLen>10</ValueWordLen>";
+            var run = Job("<XmlFileVer v=\"1.0\"/><OutPutName><OutputDelim>_</OutputDelim><InputDelim>None</InputDelim><PrefixStr>Signed</PrefixStr>"
+                + "<InPutFileName Type=\"KeyValPair\">" + pair + "</InPutFileName></OutPutName><InPutNameDataField><InputDelim>None</InputDelim>"
+                + "<WordData Type=\"WordOfstPair\"><BeginOfst>4</BeginOfst><WordLen>20</WordLen><DataFieldName>Number</DataFieldName></WordData>"
+                + "<WordData Type=\"KeyValPair\">" + pair + "<DataFieldName>Tail</DataFieldName></WordData></InPutNameDataField>"
+                + Page(1, Line("Mandatory", 100, 600, 300, 650)), index: index);
+            string data = File.ReadAllText(run.Dir + "data/PostProc/Signed_42.tif.xml");
+            Assert.Contains("<DataField><Name>Number</Name><Value>0042.tif</Value></DataField>", data);
+            Assert.Contains("<DataField><Name>Tail</Name><Value>42.tif</Value></DataField>", data);
+            Assert.True(File.Exists(run.Dir + "inbox/Signed_42.tif.tif"));
         }
 
         [Fact]

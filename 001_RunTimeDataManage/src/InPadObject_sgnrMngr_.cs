@@ -59,6 +59,7 @@ namespace RunTimeDataManage
 
         public InPadObjectPropr(InPadObjectPropr inPadObjProp)
         {
+            this.count = inPadObjProp.count;
             this.generalName = inPadObjProp.generalName;
             this.description = inPadObjProp.description;
             this.name = inPadObjProp.name;

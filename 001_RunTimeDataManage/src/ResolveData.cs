@@ -988,13 +988,15 @@ namespace RunTimeDataManage
                     }
                     CnvrtTtiff.Dispose();
                 }
-
-                //close ddLib env no matter what's the DD load result
-                WinDLL.vpsSignWizEnd();
             }
             catch (IOException IoExp)
             {
                 MessageBox.Show(IoExp.Message + "\nStack trace: " + IoExp.StackTrace);
+            }
+            finally
+            {
+                //close ddLib env no matter what's the DD load result
+                WinDLL.vpsSignWizEnd();
             }
 
             if (newNewOutName.Length != 0 && File.Exists(MultiPgTfPath))
@@ -1406,7 +1408,7 @@ namespace RunTimeDataManage
                             int curWordLen = Convert.ToInt32(WordNode.SelectSingleNode("./WordLen").InnerText);
                             WinDLL.PutMessage(WinDLL.DEB_MESSAGE, WinDLL.frmtDebugMessage(String.Format("InFileName.Length is {0}, bgnIndex is {1}, WordLen is {2}", InFileName.Length, bgnIndex, curWordLen)));if (InFileName.Length < bgnIndex + curWordLen)
                             {
-                                currOutStr = InFileName.Substring(bgnIndex);
+                                currOutStr = InFileName.Substring(Math.Min(bgnIndex, InFileName.Length));
                             }
                             else
                             {
@@ -1446,7 +1448,7 @@ namespace RunTimeDataManage
                                 }
                                 else
                                 {
-                                    currOutStr = InFileName.Substring(keyIndex + currKey.Length, curWordLen);
+                                    currOutStr = InFileName.Substring(keyIndex + currKey.Length, Math.Min(curWordLen, InFileName.Length - keyIndex - currKey.Length));
                                 }
 
                             }
@@ -1569,7 +1571,7 @@ namespace RunTimeDataManage
 
                         XmlOutDataFieldsWriter.WriteStartElement("DataField");
                         XmlOutDataFieldsWriter.WriteElementString("Name", newFieldName1);
-                        XmlOutDataFieldsWriter.WriteElementString("Value", InFileName.Substring(bgnIndex, curWordLen));
+                        XmlOutDataFieldsWriter.WriteElementString("Value", InFileName.Length < bgnIndex + curWordLen ? InFileName.Substring(Math.Min(bgnIndex, InFileName.Length)) : InFileName.Substring(bgnIndex, curWordLen));
                         WinDLL.PutMessage(WinDLL.DEB_MESSAGE, WinDLL.frmtDebugMessage(String.Format("DataField value is: {0} (5).", InFileName)));
                         XmlOutDataFieldsWriter.WriteEndElement();
                         break;
@@ -1607,7 +1609,7 @@ namespace RunTimeDataManage
                             }
                             else
                             {
-                                dataVal = InFileName.Substring(keyIndex + currKey.Length, ValueWordLen);
+                                dataVal = InFileName.Substring(keyIndex + currKey.Length, Math.Min(ValueWordLen, InFileName.Length - keyIndex - currKey.Length));
                                 WinDLL.PutMessage(WinDLL.DEB_MESSAGE, WinDLL.frmtDebugMessage(String.Format("DataField value is: {0} (2).", dataVal)));
                             }
 
@@ -1677,7 +1679,7 @@ namespace RunTimeDataManage
                                 {
                                     if (indexWord != Words.Length - 1)//not last index
                                     {
-                                        if (Words[indexWord + 1].Substring(0, ValueWordLen) == currVal)//find Key and value pair
+                                        if (Words[indexWord + 1].Length >= ValueWordLen && Words[indexWord + 1].Substring(0, ValueWordLen) == currVal)//find Key and value pair
                                         {
                                             break;
                                         }

@@ -134,7 +134,7 @@ namespace RunTimeDataManage
 
             if (BuildPath)
             {
-                multiPageTiffPath = multiPageTiffPath.Split('.')[0];
+                multiPageTiffPath = docName.Split('.')[0];
                 multiPageTiffPath += ".TIF";
                 multiPageTiffPath = Path.Combine(ifDirName, multiPageTiffPath);
                 if (!File.Exists(multiPageTiffPath))
@@ -286,7 +286,7 @@ namespace RunTimeDataManage
 
 
 
-                return true;
+                return false;
             }
             catch (Exception e)
             {
@@ -759,7 +759,7 @@ namespace RunTimeDataManage
 		    if (sB1.yMin < sB2.yMin) return -1;
 		    if (sB1.xMin > sB2.xMin) return 1;
 		    if (sB1.xMin < sB2.xMin) return -1;
-		    return 1;
+		    return 0;
         }
 
     }
