@@ -9,8 +9,14 @@ namespace VPsign.Tests
   <FileTypeIndex Enabled=""True"" XMLFileName=""contract.xml""><FileIdent>
     <IdData IdType=""InDocWord""><Page PgNum=""1""><WordData Type=""OfstDoc""><KeyWord>Contract of sale</KeyWord><Xmin>50</Xmin><Ymin>50</Ymin><Xmax>200</Xmax><Ymax>150</Ymax></WordData></Page></IdData>
   </FileIdent></FileTypeIndex>
+  <FileTypeIndex Enabled=""True"" XMLFileName=""pair.xml""><FileIdent>
+    <IdData IdType=""FileName""><Delim>_</Delim><WordData Type=""KeyValPair""><Key>INVOICE</Key><KeyWord>0001.tif00</KeyWord><ValueWordLen>10</ValueWordLen></WordData></IdData>
+  </FileIdent></FileTypeIndex>
   <FileTypeIndex Enabled=""True"" XMLFileName=""invoice.xml""><FileIdent>
     <IdData IdType=""FileName""><Delim>None</Delim><WordData Type=""WordOfstPair""><KeyWord>INVOICE</KeyWord></WordData></IdData>
+  </FileIdent></FileTypeIndex>
+  <FileTypeIndex Enabled=""True"" XMLFileName=""buyer.xml""><FileIdent>
+    <IdData IdType=""InDocWord""><Page PgNum=""1""><WordData Type=""OfstTrig""><TrigWord>Buyer</TrigWord><KeyWord>Ann</KeyWord><Xmin>0</Xmin><Ymin>0</Ymin><Xmax>200</Xmax><Ymax>50</Ymax></WordData></Page></IdData>
   </FileIdent></FileTypeIndex>
 </TemPlateIndexFile>";
 
@@ -21,16 +27,17 @@ namespace VPsign.Tests
         const string NoFields = @"<SWDDataFormat Orientation=""Portrait""><XmlFileVer v=""1.0""/></SWDDataFormat>";
 
         /// <summary>A one-page print job at 100 dpi: its INI, page text and page TIFF, and the templates folder.</summary>
-        static Run Job(string name, string text, bool index = true, string contract = NoFields)
+        static Run Job(string name, string text, bool index = true, string contract = NoFields, string scan = "stamp.png")
         {
             var run = new Run("[General]\nImageFolder={dir}\nDataFolder={dir}\nTemplFolder={dir}Templates/\nScrFolder={dir}\n"
-                + "[VPrint]\nVPrintWidth=8.50\nVPrintHeight=11.00\n[StandIn]\nScanImage={dir}stamp.png\n");
+                + "[VPrint]\nVPrintWidth=8.50\nVPrintHeight=11.00\n[StandIn]\nScanImage={dir}" + scan + "\n");
             string d = run.Dir;
             Directory.CreateDirectory(d + "Templates");
             if (index)
                 File.WriteAllText(d + "Templates/IndexTemplats.xml", Index);
             File.WriteAllText(d + "Templates/contract.xml", contract);
             File.WriteAllText(d + "Templates/invoice.xml", NoFields);
+            File.WriteAllText(d + "Templates/buyer.xml", NoFields);
             File.WriteAllText(d + "page1.txt", "100,100,charset: ansi: \"" + text + "\"\r\n");
             Run.Tool("/usr/bin/convert", "-size 1000x1300 xc:white -depth 8 " + d + "page1.tif");
             Run.Tool("/usr/bin/convert", "-size 50x40 xc:black " + d + "stamp.png");
@@ -63,6 +70,18 @@ namespace VPsign.Tests
             Assert.Equal("0", pixel(149, 239));
             Assert.Equal("1", pixel(151, 220));
             Assert.Equal("1", pixel(99, 220));
+        }
+
+        [Fact]
+        public void ADocumentCancelledAtTheScannerAsksForNoOtherImage()
+        {
+            // nothing scanned: No at the first image field cancels the document, the second field is not asked for
+            var no = System.Threading.Tasks.Task.Run(() => Run.Xdotool("search --sync --name \"^Scan image to document$\" sleep 1 mousemove --window %1 287 70 click 1"));
+            var run = Job("doc.tif", "Contract of sale", contract: ImgTemplate.Replace("</Page>", "<ImgField Type=\"OfstDoc\"><Xmin>100</Xmin><Ymin>400</Ymin><Xmax>300</Xmax><Ymax>500</Ymax>"
+                + "<imgSource>Scanner</imgSource><imgTitle>ID2</imgTitle></ImgField></Page>"), scan: "none.png");
+            no.Wait();
+            Assert.Contains("BackRes=0", Ini(run));
+            Assert.Equal("1000x1300", Run.Tool("/usr/bin/identify", "-format %wx%h " + run.Dir + "page1.tif"));
         }
 
         [Fact]

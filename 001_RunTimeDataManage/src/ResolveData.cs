@@ -1749,6 +1749,10 @@ namespace RunTimeDataManage
                                 return false;
                             }
                         }
+                        else
+                        {
+                            return false;
+                        }
                     }
                     else if (WordOfstNode.Attributes["Type"].Value == "OfstDoc")
                     {

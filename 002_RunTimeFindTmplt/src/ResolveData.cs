@@ -421,7 +421,7 @@ namespace RunTimeFindTmplt
                 if (!fiScanExe.Exists)
                 {
                     MessageBox.Show(string.Format("Unable to find scanning program {0}. Unable to continue document processing.", imgScanProcess.StartInfo.FileName));
-                    Application.Exit();
+                    Environment.Exit(0);
                 }
 
                 imgScanProcess.Start();
@@ -441,7 +441,7 @@ namespace RunTimeFindTmplt
             if (!imgScanned)
             {
                 inHndl.IniWriteValue("Document", "BackRes", "0");
-                Application.Exit();
+                Environment.Exit(0);
             }
             
             if (imgScanProcess.ExitCode == 0)
@@ -471,8 +471,11 @@ namespace RunTimeFindTmplt
                 resizeTifPage.Start();
                 resizeTifPage.WaitForExit();
 
-                File.Delete(tiffPath);
-                File.Move(tiffPath + ".temp", tiffPath);
+                if (resizeTifPage.ExitCode == 0)
+                {
+                    File.Delete(tiffPath);
+                    File.Move(tiffPath + ".temp", tiffPath);
+                }
                 resizeTifPage.Dispose();
 
                 Process mergeImgProcess = new Process();
@@ -576,7 +579,7 @@ namespace RunTimeFindTmplt
                                 if (i == WordsOfTifPath.Length - 1)
                                     return false;
 
-                                if (WordsOfTifPath[i + 1].Substring(0, iWordLen) != tiffWordStr)
+                                if (WordsOfTifPath[i + 1].Length < iWordLen || WordsOfTifPath[i + 1].Substring(0, iWordLen) != tiffWordStr)
                                     return false;
                                 else break;
                             }
@@ -626,6 +629,7 @@ namespace RunTimeFindTmplt
                             if (docWord != keyWordStr)
                                 return false;
                         }
+                        else return false;
 
 
                     }

@@ -214,7 +214,7 @@ namespace RunTimeFindTmplt
             if (BuildPath == true)
             {
 
-                var tmpStr = multiPageTiffPath.Split('.')[0];
+                var tmpStr = Path.ChangeExtension(multiPageTiffPath, null);
                 tmpStr += ".TIF";
                 multiPageTiffPath = tmpStr;
                 multiPageTiffPath = Path.Combine(path, multiPageTiffPath);
@@ -331,7 +331,7 @@ namespace RunTimeFindTmplt
                 return false;
             }
 
-            return true;
+            return false;
         }
 
 

@@ -147,7 +147,7 @@ namespace RunTimeFindTmplt
         public static extern bool VpsIsCitrixEnv();
 
         [DllImport("vpsusb.dll")]
-        private static extern StringBuilder GetRemoteComp();
+        private static extern IntPtr GetRemoteComp();
 
         public static char[] frmtDebugMessage(string inMsg)
         {
@@ -172,7 +172,7 @@ namespace RunTimeFindTmplt
                 try
                 {
                     if (VpsIsCitrixEnv())
-                        sbTmpBffrLoc.Append((object)GetRemoteComp());
+                        sbTmpBffrLoc.Append(Marshal.PtrToStringAnsi(GetRemoteComp()));
                     else
                         sbTmpBffrLoc.Append("");
                 }
