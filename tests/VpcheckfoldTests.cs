@@ -65,6 +65,23 @@ namespace VPsign.Tests
         }
 
         [Fact]
+        public void OnceTheFolderIsCheckedOneTimeOnly()
+        {
+            var run = Watched();
+            File.WriteAllText(run.Dir + "watch/a.pdf", "pdf");
+            using (var monitor = run.Launch("vpcheckfold.exe", "/NOGUI /ONCE /INI" + run.Dir + "job.ini"))
+            {
+                bool done = Run.Until(() => !File.Exists(run.Dir + "watch/a.pdf"));
+                File.WriteAllText(run.Dir + "watch/b.pdf", "pdf");
+                Thread.Sleep(5000);
+                monitor.Kill();
+                Assert.True(done);
+            }
+            Assert.Equal(run.Dir + "watch/a.pdf\n", Printed(run));
+            Assert.True(File.Exists(run.Dir + "watch/b.pdf"));
+        }
+
+        [Fact]
         public void AMonitorFolderThatDoesNotExistIsLogged()
         {
             var run = Watched("{dir}nowhere").Start("vpcheckfold.exe", "/NOGUI", 20);

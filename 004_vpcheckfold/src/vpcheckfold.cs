@@ -27,7 +27,7 @@ namespace vpcheckfold
         [DllImport("vpsusb.dll")]
         private static extern void VpsSetConfig(StringBuilder AppName, StringBuilder KeyName, StringBuilder Value);
         [DllImport("vpsusb.dll")]
-        private static extern StringBuilder GetDeviceName();
+        private static extern IntPtr GetDeviceName();
 
         public static string VpsGetDeviceName()
         {
@@ -36,7 +36,7 @@ namespace vpcheckfold
             {
                 StringBuilder sDev = new StringBuilder(100);
                 sDev.Remove(0, sDev.Length);
-                sDev.Append(GetDeviceName());
+                sDev.Append(Marshal.PtrToStringAnsi(GetDeviceName()));
 
                 sDevName = Convert.ToString(sDev);
             }
@@ -125,7 +125,7 @@ namespace vpcheckfold
                     }
                 }
                 timer = new System.Timers.Timer();
-                timer.AutoReset = true;
+                timer.AutoReset = Common.bSetTimer;
                 timer.Interval = 2000;
 
                 Common.GetConfig();
@@ -185,13 +185,15 @@ namespace vpcheckfold
             }
         }
 
+        static FileSystemWatcher fileSystemWatcher;
+
         public static void SetWatcher()
         {
             if (Common.sCheckFolder.Length == 0)
             {
                 return;
             }
-            FileSystemWatcher fileSystemWatcher = new FileSystemWatcher();
+            fileSystemWatcher = new FileSystemWatcher();
             fileSystemWatcher.Path = Common.sCheckFolder;
             fileSystemWatcher.NotifyFilter = (NotifyFilters.FileName
            | NotifyFilters.DirectoryName
@@ -205,9 +207,13 @@ namespace vpcheckfold
 
         private static void OnChanged(object source, FileSystemEventArgs e)
         {
-            if (bInsideTimer)
+            lock (timer)
             {
-                return ;
+                if (bInsideTimer)
+                {
+                    return ;
+                }
+                bInsideTimer = true;
             }
             ContDoStuff();
             bInsideTimer = false;
@@ -300,9 +306,13 @@ namespace vpcheckfold
 
         private static void DoStuff(Object sender, ElapsedEventArgs e)
         {
-            if (bInsideTimer)
+            lock (timer)
             {
-                return;
+                if (bInsideTimer)
+                {
+                    return;
+                }
+                bInsideTimer = true;
             }
             ContDoStuff();
             bInsideTimer = false ;
