@@ -82,6 +82,23 @@ namespace VPsign.Tests
         }
 
         [Fact]
+        public void AStampOrMergeThatFailsEndsInFailureAndKeepsThePages()
+        {
+            // the page to stamp was never split off: nothing can be saved, and the user is told
+            var run = Pending();
+            var ok = System.Threading.Tasks.Task.Run(() => Run.Xdotool("search --sync --name ^VPdfAddSign$ sleep 1 key --window %1 Return"));
+            run.StartBehindLicence("VPdfAddSign.exe", "/I" + run.Dir + "sig.bmp /N2 /X100 /Y300");
+            ok.Wait();
+            Assert.Equal(1, run.ExitCode);
+
+            run.StartBehindLicence("VPdfAddSign.exe", "/S");
+            File.Delete(run.Dir + "doc_2.pdf");
+            run.StartBehindLicence("VPdfAddSign.exe", "/M");
+            Assert.Equal(1, run.ExitCode);
+            Assert.True(File.Exists(run.Dir + "doc_1.pdf") && File.Exists(run.Dir + "doc_3.pdf"));
+        }
+
+        [Fact]
         public void APlainRunIsRefusedByTheLicenceCheckAndChangesNoFile()
         {
             var run = Pending();

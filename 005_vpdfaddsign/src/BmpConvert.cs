@@ -36,8 +36,8 @@ namespace vpdfaddsign
 
         public void storePng()
         {
-            bmp24.Save(sPngFile, ImageFormat.Png);
-            bmp24.Dispose();
+            using (bmp24)
+                bmp24.Save(sPngFile, ImageFormat.Png);
             sConvertedFile = sPngFile;
         }
 

@@ -190,7 +190,8 @@ namespace vpdfaddsign
                     cBmpConv.ConvertTo24();
                     cBmpConv.storePng();
 
-                    PDFLib1.AddImageFromFile(Common.sSrcPngFile, 6);
+                    if (PDFLib1.AddImageFromFile(Common.sSrcPngFile, 6) != 1)
+                        return false;
 
                     //REM do 72/100 => pt/in...
                     int iImgWidth = (PDFLib1.ImageWidth() * 72 / 100);
@@ -200,7 +201,7 @@ namespace vpdfaddsign
 
                     PDFLib1.DrawImage(Common.iXOff, Common.iYOff, iImgWidth, iImgHeight);
 
-                    PDFLib1.SaveToFile(sFile);
+                    bRet = PDFLib1.SaveToFile(sFile) == 1;
                 }
             }
             catch(Exception ex)
@@ -236,7 +237,8 @@ namespace vpdfaddsign
                         }
                     }
 
-                    PDFLib1.MergeFileList(confPage, Common.sSrcPdfFile);
+                    if (PDFLib1.MergeFileList(confPage, Common.sSrcPdfFile) != 1 && total > 1)
+                        return false;
 
                     if (total > 1)
                     {

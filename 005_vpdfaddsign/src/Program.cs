@@ -145,7 +145,7 @@ namespace vpdfaddsign
                             File.Delete(Common.sDestPdfFile);
                         }
 
-                        PdfHelper.MergePdf(Common.sDestPdfFile, Common.sPdfSav);
+                        done = PdfHelper.MergePdf(Common.sDestPdfFile, Common.sPdfSav);
 
                         fi = new FileInfo(Common.sDestPdfFile);
                         if (fi.Exists)
@@ -153,7 +153,7 @@ namespace vpdfaddsign
                         }
                     }
                 }
-                Environment.Exit(0);
+                Environment.Exit(done ? 0 : 1);
             }
             catch (Exception ex)
             {

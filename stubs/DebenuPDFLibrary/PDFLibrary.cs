@@ -178,11 +178,11 @@ namespace DebenuPDFLibraryDLL1112
             return list.Count;
         }
 
-        /// <summary>Joins the files of a list, in order, into one; nothing is written for an empty list.</summary>
+        /// <summary>Joins the files of a list, in order, into one; nothing is written for an empty list or a missing file.</summary>
         public int MergeFileList(string listName, string outputFileName)
         {
             List<string> list;
-            if (Unlocked() == 0 || !fileLists.TryGetValue(listName, out list) || list.Count == 0)
+            if (Unlocked() == 0 || !fileLists.TryGetValue(listName, out list) || list.Count == 0 || !list.TrueForAll(File.Exists))
                 return 0;
             using (var output = new PdfDocument())
             {
