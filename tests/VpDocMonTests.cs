@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -137,7 +138,7 @@ namespace VPsign.Tests
         public void ALocalTiffShowsPageByPage_LoadValidateAndSendToThePad()
         {
             var run = Document("[VpDocMon]\nWindowSize=Max\n");
-            string copy = run.Dir + "copy.tif";
+            string copy = run.Dir + "my copy.tif";  // a space typed in the file dialog reaches it
             File.Copy(run.Dir + "doc.tif", copy);
             Process program;
             string window = Start(run, out program, "\"" + run.Dir + "doc.tif\"", "Document contains 2 pages.");
@@ -292,7 +293,7 @@ namespace VPsign.Tests
         }
 
         [Fact]
-        public void WithNoPrinterConfiguredPrintingSaysSoAndPrintsNothing()
+        public void WithNoPrinterConfiguredPrintingSaysSo_ThePadsRequestAsksForThePrinter()
         {
             var run = Document(Full.Replace("PrintName=PDF", "PrintName=") + "[StandIn]\nDocument={dir}doc.tif\n");
             Process program;
@@ -305,6 +306,15 @@ namespace VPsign.Tests
                 Run.Xdotool("key Return sleep 3");
                 Assert.Equal(jobs, PrintJobs());
                 Assert.False(program.HasExited);
+
+                File.Copy(run.Dir + "doc.tif", run.Dir + "request.tif");
+                File.WriteAllText(run.Dir + "vpsagent.in", "52 0 0 " + run.Dir + "request.tif\n");
+                Click(Shown("Print"), 300, 279);  // OK: the first printer, PDF
+                Assert.True(Run.Until(() => !File.Exists(run.Dir + "request.tif"), 30));
+                System.Threading.Thread.Sleep(5000);
+                Assert.Equal(jobs + 1, PrintJobs());  // the two pages, once
+                string printed = new DirectoryInfo(Path.Combine(System.Environment.GetEnvironmentVariable("HOME"), "PDF")).GetFiles().OrderByDescending(f => f.LastWriteTime).First().FullName;
+                Assert.Contains("Pages:           2", Run.Tool("/usr/bin/pdfinfo", "\"" + printed + "\""));
             }
             finally { program.Kill(); }
         }

@@ -657,7 +657,7 @@ namespace VpDocMon
 
     public bool PreFilterMessage(ref Message m)
     {
-	if (m.Msg == WM_KEYDOWN)
+	if (m.Msg == WM_KEYDOWN && Control.FromChildHandle(m.HWnd)?.FindForm() == this)
 	{
 	    return this.HandleKeys((Keys)((int)m.WParam & 0xFFFF));
 	}
@@ -825,7 +825,7 @@ namespace VpDocMon
 
 	    if (Common.bFitPage || Common.bFitWidth || Common.bSplitPage)
 	    {
-		if (Common.bFitPage)
+		if (Common.bFitPage || !Common.bFitWidth)
 		{
 		    Offset = 0;
 		    if (HeightRatio > WidthRatio)
@@ -1069,7 +1069,7 @@ namespace VpDocMon
 	int BufSize;
 	IntPtr pPointer = IntPtr.Zero;
 	MemoryStream Imgms = null;
-	GCHandle gchTheseBytes = GCHandle.Alloc(1);
+	GCHandle gchTheseBytes = default(GCHandle);
 	FreeImageBitmap fibRead;
 	try
 	{
@@ -1177,7 +1177,8 @@ namespace VpDocMon
 	{
 	    if (Imgms != null)
 		Imgms.Close();
-	    gchTheseBytes.Free();
+	    if (gchTheseBytes.IsAllocated)
+		gchTheseBytes.Free();
 	    System.GC.Collect();
 	}
     }
@@ -1372,7 +1373,7 @@ namespace VpDocMon
     private void LoadImageFile(int iPageNum)
     {
 	int BufSize;
-	GCHandle gchTheseBytes = GCHandle.Alloc(1);
+	GCHandle gchTheseBytes = default(GCHandle);
 	IntPtr pPointer = IntPtr.Zero;
 	MemoryStream MyMs = null;
 	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString() + string.Format(" LoadImageFile {0} entry", ImageFileName));
@@ -2290,7 +2291,7 @@ namespace VpDocMon
 			return;
 		    if (Common.bLoadFromFile)
 		    {
-			if (iPages >= 0 && iPages < iTotalPages && iPages != Common.iCurPage)
+			if (iPages >= 0 && iPages <= iTotalPages && iPages != Common.iCurPage)
 			{
 			    if (Common.myCtrl != null)
 				Common.myCtrl.StopSigWiz();
@@ -2746,12 +2747,8 @@ namespace VpDocMon
 		    {
 			// Begin printing Here ...
 			Doc.DefaultPageSettings.Landscape = false;
-			for (int i=0; i<PageCountPrint; i++)
-			{
-			    tempImage.SelectActiveFrame(new FrameDimension(tempImage.FrameDimensionsList[0]), i);
-			    Doc.Print();
-
-			}
+			tempImage.SelectActiveFrame(new FrameDimension(tempImage.FrameDimensionsList[0]), iCurPagePrint);
+			Doc.Print();
 		    }
 		    else
 			bEndOfPrint = true;
@@ -3150,7 +3147,7 @@ namespace VpDocMon
 
     public void SetMarkTextOff()
     {
-	mniShowMarker.Checked = false;
+	mniMarkText.Checked = false;
 	btnMarkText.Checked = false;
     }
 

@@ -168,6 +168,8 @@ namespace VpDocMon
                 TopLeftReal.X = TopLeft.X * 100 / myForm.ImageSizePercent;
                 TopLeft.Y = TopLeft.Y + Pnt.Y - oldPoint.Y;
                 TopLeftReal.Y = TopLeft.Y * 100 / myForm.ImageSizePercent;
+                RightMostX = RightMostX + Pnt.X - oldPoint.X;
+                RightMostY = RightMostY + Pnt.Y - oldPoint.Y;
                 oldPoint = Pnt;
                 myForm.AddToLog(String.Format("Rectangle moves to {0}, {1}", TopLeft.X, TopLeft.Y), MainForm.LogLevel.DEBUG);
             }

@@ -26,7 +26,7 @@ namespace VpDocMon
         private static extern void SendCommand(StringBuilder ExeName, Int32 Cmd, Int32 iFirstParam, Int32 iSecParam);
 
         [DllImport("vpsusb.dll")]
-        private static extern StringBuilder GetDeviceName();
+        private static extern IntPtr GetDeviceName();
 
         [DllImport("vpsusb.dll")]
         private static extern void VpsSetAdFile(StringBuilder FullFileName, Int32 TimeOut);
@@ -327,7 +327,7 @@ namespace VpDocMon
             {
                 StringBuilder sbDevName = new StringBuilder(100);
                 sbDevName.Remove(0, sbDevName.Length);
-                sbDevName.Append(GetDeviceName());
+                sbDevName.Append(Marshal.PtrToStringAnsi(GetDeviceName()));
                 sDevName = Convert.ToString(sbDevName);
             }
             catch
@@ -401,6 +401,7 @@ namespace VpDocMon
                 Int32 iLen = 255;
                 GetLastInDoc(sbDocName, iLen);
                 sDocName = Convert.ToString(sbDocName);
+                bRet = sDocName.Length > 0;
             }
             catch (Exception E)
             {
@@ -616,9 +617,9 @@ namespace VpDocMon
 
         public static int VpsGetNextActiveModule(out String ModName, out String ModVer, out String ModBuild)
         {
-            StringBuilder sbModName = new StringBuilder("");
-            StringBuilder sbModVer = new StringBuilder("");
-            StringBuilder sbModBuild = new StringBuilder("");
+            StringBuilder sbModName = new StringBuilder(50);
+            StringBuilder sbModVer = new StringBuilder(50);
+            StringBuilder sbModBuild = new StringBuilder(50);
 
             int iRet;
 
@@ -663,8 +664,10 @@ namespace VpDocMon
             {
                 IntPtr wPage, wOfPages;
                 IntPtr iptr = IntPtr.Zero;
-                iptr = GCHandle.Alloc(byArr, GCHandleType.Pinned).AddrOfPinnedObject();
+                GCHandle hArr = GCHandle.Alloc(byArr, GCHandleType.Pinned);
+                iptr = hArr.AddrOfPinnedObject();
                 GetImageData(iptr, iSize, out wPage, out wOfPages);
+                hArr.Free();
                 iPage = (int)wPage;
                 iOfPages = (int)wOfPages;
 
