@@ -37,6 +37,7 @@ namespace VpDocMon
                 System.Environment.Exit(-3);
             }
             fmb = FreeImage.LoadMultiBitmapFromStream(fs, MyFormat, FREE_IMAGE_LOAD_FLAGS.DEFAULT, out fiStream);
+            fs.Close();
             if (fmb.IsNull)
             {
                 MessageBox.Show(string.Format("Unable to store image file {0} to memory. Unable to continue.", ImageFileName));
