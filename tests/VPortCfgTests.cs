@@ -56,13 +56,13 @@ namespace VPsign.Tests
         [Fact]
         public void TheDialogOpensOnTheAgentPageShowingTheSettings()
         {
-            Settings("MellavioInt=1\n[VpsAgent]\nInkColor=blue\n");
+            Settings("MellavioInt=1\n[VpsAgent]\nInkColor=blue\n[StandIn]\nDeviceName=VPSign VPad\n");
             using (var form = Open())
             {
                 var webService = Setting(Page<ServerControl>(form), "Web service address");
                 Assert.Equal("127.0.0.1:50500", webService.Text);
                 Assert.True(webService.Enabled);
-                Assert.Equal(new[] { "VPortal Connection", "Document Folders", "Folder Cleanup", "VPad Network Connection", "VPort Agent", "MelteZa VPad" },
+                Assert.Equal(new[] { "VPortal Connection", "Document Folders", "Folder Cleanup", "VPad Network Connection", "VPort Agent", "VPSign VPad" },
                     form.m_tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("VPort Agent", form.m_tree.SelectedNode.Text);
                 var agent = Page<AgentControl>(form);
@@ -74,12 +74,18 @@ namespace VPsign.Tests
         [Fact]
         public void TheFullEditionShowsItsPagesToo()
         {
-            Settings("IsWine=0\n");
+            Settings("IsWine=0\nLogFileSize=large\n");
             using (var form = Open(full: true))
             {
                 string[] pages = Nodes(form.m_tree.Nodes).Select(n => n.Text).ToArray();
                 foreach (string page in new[] { "Document Monitor", "Toolbar buttons", "VPrint Configuration", "Signature Wizard", "Miscellaneous", "Diagnostics", "VPad Browser" })
                     Assert.Contains(page, pages);
+                Assert.Equal(1000000, Field<NumericUpDown>(Page<VpDiagControl>(form), "LogSizeLimit").Value);  // a size that is no number: the default
+                var keepLand = Field<CheckBox>(Page<VPrinterControl>(form), "chkKeepLand");
+                bool saved = keepLand.Checked;
+                keepLand.Checked = !saved;
+                form.m_restoreBtn.PerformClick();
+                Assert.Equal(saved, keepLand.Checked);
             }
         }
 
@@ -111,7 +117,7 @@ namespace VPsign.Tests
         [Fact]
         public void AUserWhoIsNotAnAdministratorSavesAChangeOnTheShippedSettings()
         {
-            Settings();
+            Settings("[VpsAgent]\nCommonInbox=1\n");
             string saved = AppDomain.CurrentDomain.BaseDirectory + "config.ini";  // where SaveIni(false) puts a user's settings
             File.Delete(saved);
             using (var form = Open(admin: false))
@@ -123,6 +129,7 @@ namespace VPsign.Tests
                 report.Wait();
             }
             Assert.Contains("SysTray=1", File.ReadAllText(saved));
+            Assert.Contains("CommonInbox=1", File.ReadAllText(saved));  // hidden from the user, kept
         }
 
         [Fact]

@@ -34,9 +34,9 @@ namespace Configuration
         [DllImport("vpsusb.dll")]
         private static extern  void StopWriteIni(StringBuilder IniFile);
         [DllImport("vpsusb.dll")]
-        private static extern StringBuilder GetDeviceName();
+        private static extern IntPtr GetDeviceName();
         [DllImport("vpsusb.dll")]
-        private static extern StringBuilder GetRemoteComp();
+        private static extern IntPtr GetRemoteComp();
         [DllImport("vpsusb.dll")]
         private static extern  bool IsLiteVersion();
         [DllImport("vpsusb.dll", CharSet = CharSet.Ansi)]
@@ -174,7 +174,7 @@ namespace Configuration
             try
             {
                 StringBuilder sb = new StringBuilder("");
-                sb.Append(GetDeviceName());
+                sb.Append(Marshal.PtrToStringAnsi(GetDeviceName()));
                 sDeviceName = Convert.ToString(sb);
             }
             catch
@@ -191,7 +191,7 @@ namespace Configuration
                 StringBuilder sb = new StringBuilder("");
                 try
                 {
-                    sb.Append(GetRemoteComp());
+                    sb.Append(Marshal.PtrToStringAnsi(GetRemoteComp()));
                 }
                 catch
                 {

@@ -1780,6 +1780,10 @@ namespace Configuration
 				WinDLL.VpWritePrivateProfileString(section, "MellavioInt", "1");
 				WinDLL.VpWritePrivateProfileString("Net", "WsAddress", sMellavioWsAdr);
 			}
+			else
+			{
+				WinDLL.VpWritePrivateProfileString(section, "MellavioInt", "0");
+			}
 
 			section = "VPilotCln";
 			WinDLL.VpWritePrivateProfileString(section, "KeepAlive", sKeepAl);

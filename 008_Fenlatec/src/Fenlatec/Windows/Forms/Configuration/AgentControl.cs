@@ -70,7 +70,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 			chkCompOnly.Checked = Common.bCompNameOnly;
 			chkPrefComp.Checked = Common.bCompNamePref;
 			chkDocChange.Checked = Common.bDocNameChange;
-			if(Common.AgentKeepDocName) chkDocChange.Enabled = true;
+			chkDocChange.Enabled = Common.AgentKeepDocName;
 
 			if(chkKeepDoc.Checked)
 			{
@@ -179,7 +179,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 				Common.bAdvSyncHide = chkHideSync.Checked;
 			}
 
-			Common.sInkColor = Convert.ToString(cbInkColor.SelectedItem);
+			Common.sInkColor = cbInkColor.Text;
 			Common.sDocType = Convert.ToString(cmbDocType.SelectedItem);
 			Common.bEnableScreenSaver = chkScreenSaver.Checked;
 			Common.UseLogView = chkLogView.Checked;

@@ -112,7 +112,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 				System.Drawing.Printing.PrinterSettings printerSettings = new System.Drawing.Printing.PrinterSettings();
 				if (!cmbPrinters.SelectedItem.Equals("None")) printerSettings.PrinterName = cmbPrinters.SelectedItem.ToString();
 				Common.myDial.Text = "VPort Configuration: Checking current printer for Quick Print...";
-				if ((!(printerSettings.PrinterName.Equals("None") || Common.bDefPrinter || Common.bDontCheckPrt))
+				if ((!(cmbPrinters.SelectedItem.Equals("None") || Common.bDefPrinter || Common.bDontCheckPrt))
 					&& (printerSettings.IsValid))
 				{
 					bIsPrinterValid = true;
@@ -203,6 +203,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 			catch (Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(string.Format("Exception '{0}' in module PrintDocControl", ex.Message));
+				bInit = false;
 			}
 		}
 
@@ -267,7 +268,7 @@ namespace Fenlatec.Windows.Forms.Configuration
 					}
 					j++;
 				}
-				if (i != -1) cmbResolution.SelectedIndex = i; else cmbResolution.SelectedIndex = 1;
+				if (i != -1) cmbResolution.SelectedIndex = i; else cmbResolution.SelectedIndex = 0;
 			}
 			try
 			{

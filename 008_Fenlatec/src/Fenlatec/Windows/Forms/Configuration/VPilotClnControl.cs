@@ -70,9 +70,8 @@ namespace Fenlatec.Windows.Forms.Configuration {
             chkCombineCompOut.Checked = Common.bOutboxCombineComp;
             chkDisableInbox.Checked = Common.bDisableInboxScan;
 
-            if (Common.bIsAdmin)
-                chkCommonInbox.Checked = Common.bCommonInbox;
-            else
+            chkCommonInbox.Checked = Common.bCommonInbox;
+            if (!Common.bIsAdmin)
                 chkCommonInbox.Visible = false;
             chkBackOutbox.Checked = Common.bBackOutBox;
             chkDateFormat.Checked = Common.bBackUsFormat;
@@ -840,7 +839,7 @@ namespace Fenlatec.Windows.Forms.Configuration {
             try {
                 if (Common.bInboxCombineComp) {
                     if (sMachineName.Length > 0) {
-                        if (sInBox[sInBox.Length - 1] == '\\')
+                        if (sInBox.Length > 0 && sInBox[sInBox.Length - 1] == '\\')
                             sInBox = sInBox.Substring(0, sInBox.Length - 1);
                         sInBox = sInBox + "_" + sMachineName; ;
                     }

@@ -144,7 +144,7 @@ using System.Net.NetworkInformation;
             cmbPrintRes.Items.Add("600x600");
             cmbPrintRes.SelectedItem = global::Configuration.Common.VPrintRes;
             tbZoom.Text = global::Configuration.Common.VPrintZoom;
-            chkAutoRotate.Checked = global::Configuration.Common.VPrintRotate[0] == '1';
+            chkAutoRotate.Checked = global::Configuration.Common.VPrintRotate.StartsWith("1");
             chkKeepLand.Checked = global::Configuration.Common.VPrintKeepLand.Equals("1");
 
             chkSharpness.Checked = global::Configuration.Common.VPrintSharp.Equals("1");
@@ -176,6 +176,7 @@ using System.Net.NetworkInformation;
             tbPaperHeight.Text = global::Configuration.Common.VPapHeight;
             tbPagePerDoc.Text = global::Configuration.Common.sPagePerDoc;
             chkAutoRotate.Checked = global::Configuration.Common.VPrintRotate.Equals("1");
+            chkKeepLand.Checked = global::Configuration.Common.VPrintKeepLand.Equals("1");
             chkSharpness.Checked = global::Configuration.Common.VPrintSharp.Equals("1");
             chkMargFit.Checked = global::Configuration.Common.VPrintFit.Equals("1");
             if (chkSharpness.Checked == true)

@@ -45,7 +45,7 @@ namespace Fenlatec.Windows.Forms.Configuration
             }
             catch
             {
-                LogSizeLimit.Value = Convert.ToInt32(global::Configuration.Common.sLogFileSize);
+                LogSizeLimit.Value = 1000000;
             }
 
             if (!global::Configuration.Common.bLogToFile)
@@ -223,7 +223,14 @@ namespace Fenlatec.Windows.Forms.Configuration
             chkLogToFile.Checked = global::Configuration.Common.bLogToFile;
             chkGetVPadLog.Checked = global::Configuration.Common.bGetVPadLog;
             chkCombineComp.Checked = global::Configuration.Common.bLogFoldCombineComp;
-            LogSizeLimit.Value = Convert.ToInt32(global::Configuration.Common.sLogFileSize);
+            try
+            {
+                LogSizeLimit.Value = Convert.ToInt32(global::Configuration.Common.sLogFileSize);
+            }
+            catch
+            {
+                LogSizeLimit.Value = 1000000;
+            }
 
             global::Configuration.Common.WereChanges = false;
             global::Configuration.Common.theForm.m_configurationForm.m_applyBtn.Enabled = false;
@@ -301,7 +308,7 @@ namespace Fenlatec.Windows.Forms.Configuration
             string msg;
             try
             {
-                if (global::Configuration.Common.bInboxCombineComp)
+                if (global::Configuration.Common.bLogFoldCombineComp)
                 {
                     if (sRemComp.Length > 0)
                     {

@@ -203,8 +203,14 @@ namespace Fenlatec.Windows.Forms.Configuration
 				if (global::Configuration.Common.VPadBrowseUrl.Length > 0)
 				{
 					openFileDialog1.FileName = global::Configuration.Common.VPadBrowseUrl;
-					System.IO.FileInfo fi_browseurl = new System.IO.FileInfo(global::Configuration.Common.VPadBrowseUrl);
-					openFileDialog1.InitialDirectory = System.Convert.ToString(fi_browseurl.Directory);
+					try
+					{
+						System.IO.FileInfo fi_browseurl = new System.IO.FileInfo(global::Configuration.Common.VPadBrowseUrl);
+						openFileDialog1.InitialDirectory = System.Convert.ToString(fi_browseurl.Directory);
+					}
+					catch
+					{
+					}
 				}
 				openFileDialog1.Title = "Select initial HTML page to start Web Browsing for advertisement";
 				if (openFileDialog1.ShowDialog() == DialogResult.OK)
