@@ -87,7 +87,7 @@ namespace vprtset
             ret.Remove(0, ret.Length);
             ret.Append(Encoding.ASCII.GetChars(tmp, 0, ConfigRetVal));
             DefRes = ret.ToString();
-            DefRes = DefRes.Substring(0, 3);
+            DefRes = DefRes.Split('x')[0];
             try
             {
                 iRes = Convert.ToInt32(DefRes);

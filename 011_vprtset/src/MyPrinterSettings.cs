@@ -220,7 +220,7 @@ namespace vprtset
 			{
 				pinfo2.pDevMode = yDevModeData;
 				pinfo2.pSecurityDescriptor = IntPtr.Zero;
-				Marshal.StructureToPtr(pinfo2,ptrPrinterInfo, true);
+				Marshal.StructureToPtr(pinfo2,ptrPrinterInfo, false);
 				lastError = Marshal.GetLastWin32Error();
 				nRet = Convert.ToInt16(SetPrinter(hPrinter, 2, ptrPrinterInfo, 0));
 				if ( nRet == 0 )
