@@ -80,7 +80,7 @@ namespace ObviVo
 
         public static bool IsValidIP(string addr)
         {
-            string pattern = @"\b(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\b";
+            string pattern = @"^(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(pattern);
             bool valid = false;
             if (addr == "")
@@ -103,11 +103,12 @@ namespace ObviVo
 
             //Create the content of the csv file
             StringBuilder csvcontent = new StringBuilder();
+            string Field(string text) => text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"";
 
             //First Add the Columns;
             foreach (ColumnHeader MyColumn in MyList.Columns)
             {
-                csvcontent.Append(MyColumn.Text + ",");
+                csvcontent.Append(Field(MyColumn.Text) + ",");
             }
             csvcontent.AppendLine();
 
@@ -122,7 +123,7 @@ namespace ObviVo
                     }
                     else
                     {
-                        csvcontent.Append(itm.Text + ",");
+                        csvcontent.Append(Field(itm.Text) + ",");
                     }
                 }
                 csvcontent.AppendLine();

@@ -36,7 +36,7 @@ namespace ObviVo
 
         //The GetVpadDeviceName
         [DllImport("vpsusb.dll")]
-        static extern private StringBuilder GetDeviceName();
+        static extern private IntPtr GetDeviceName();
 
         //Api VpsSetAdFile for set ad file for vpsusb dll
         //FullPath to ad file, TimeOut - Ad will be shown for TimeOut seconds, zero = forever
@@ -299,7 +299,7 @@ namespace ObviVo
             {
                 StringBuilder sb = new StringBuilder(100);
                 sb.Remove(0, sb.Length);
-                sb.Append(GetDeviceName());
+                sb.Append(Marshal.PtrToStringAnsi(GetDeviceName()));
                 sDeviceName = Convert.ToString(sb);
             }
             //No matter what happened, make no exception.
