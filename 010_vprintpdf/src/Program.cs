@@ -137,6 +137,7 @@ string lpDefault, byte[] lpReturnedString, int nSize);
             process.StartInfo.CreateNoWindow = true;
             process.Start();
             process.WaitForExit();
+            process.Dispose();
 
         }
 
@@ -179,6 +180,7 @@ string lpDefault, byte[] lpReturnedString, int nSize);
             string str = process.StandardError.ReadToEnd();
             Console.WriteLine(str);
             process.WaitForExit();
+            process.Dispose();
         }
 
         public static void MyPrintPdf(string sFile)
