@@ -1373,7 +1373,6 @@ namespace VpDocMon
     private void LoadImageFile(int iPageNum)
     {
 	int BufSize;
-	GCHandle gchTheseBytes = default(GCHandle);
 	IntPtr pPointer = IntPtr.Zero;
 	MemoryStream MyMs = null;
 	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString() + string.Format(" LoadImageFile {0} entry", ImageFileName));
