@@ -198,7 +198,7 @@ namespace VPsign.Tests
             Click(window, Exit);
             Assert.True(program.WaitForExit(10000));
 
-            window = Start(run, out program);
+            window = Start(run = Document(), out program);  // a log of its own, so that the program itself is seen started
             File.WriteAllText(run.Dir + "vpsagent.in", "54 0 0\n");
             Assert.True(program.WaitForExit(10000));
         }
