@@ -348,6 +348,7 @@ namespace vpcheckfold
                     System.IO.File.Move(sFile, sPath);
                     System.IO.File.Delete(sPath);
                 }
+                p.Dispose();
             }
             catch (Exception ex)
             {
