@@ -118,7 +118,7 @@ namespace vpdfaddsign
                 //The only job - the file is already split to multiple PDf file - let Splitter do the rest..
 
                 if (Common.bSplit)
-                    return;
+                    Environment.Exit(done ? 0 : 1);
 
                 if (done && !Common.bMerge)
                 {
