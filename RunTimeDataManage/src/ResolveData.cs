@@ -107,7 +107,7 @@ namespace RunTimeDataManage
                 CnvrtTtiff.StartInfo.FileName = Path.Combine(WinDLL.InstallPath, "ConvertTiff2VpadPdf.exe");
                 if (File.Exists(CnvrtTtiff.StartInfo.FileName))
                 {
-                    CnvrtTtiff.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" ", MultiPgTfPath, MultiPgTfPath, WinDLL.InkColor.ToString());
+                    CnvrtTtiff.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" ", MultiPgTfPath, MultiPgTfPath, WinDLL.InkColor);
                     CnvrtTtiff.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     CnvrtTtiff.Start();
                     CnvrtTtiff.WaitForExit();
@@ -772,8 +772,7 @@ namespace RunTimeDataManage
             }
             WinDLL.sigWizInitState();
             //export group data back to session
-            XmlDocument ddOutXmlDocm = new XmlDocument();//the out XML file we are going to use to create the data xml
-            ddOutXmlDocm = ((XmlDocument)XmlDoc.Clone());
+            XmlDocument ddOutXmlDocm = (XmlDocument)XmlDoc.Clone();//the out XML file we are going to use to create the data xml
             if (tmpltVer == "2.0")
             {
                 LoadSessionDataFrmXmlGropuDataV20(ddOutXmlDocm);
@@ -810,8 +809,7 @@ namespace RunTimeDataManage
             }
 
             XmlNode OutPutNameNode = XmlDoc.SelectSingleNode("/SWDDataFormat/OutPutName");
-            StringBuilder newNewOutName = new StringBuilder();
-            newNewOutName = ManageOutputNameData(OutPutNameNode);
+            StringBuilder newNewOutName = ManageOutputNameData(OutPutNameNode);
             newNewOutName = ValidateOutName(newNewOutName);
 
             if (newNewOutName.Length != 0)
@@ -966,16 +964,16 @@ namespace RunTimeDataManage
                             tmpSigDataFile = Path.Combine(Path.GetDirectoryName(IniFileHndl.IniFilePath), "tmpSigWizData.dat");
                             int buffLen = 0;
                             WinDLL.vpsGetSignWizBinBuff(null, ref buffLen);
-                            byte[] SignWizBuff = (byte[])Array.CreateInstance(typeof(Byte), buffLen);
+                            byte[] SignWizBuff = new byte[buffLen];
                             WinDLL.vpsGetSignWizBinBuff(SignWizBuff, ref buffLen);
                             File.WriteAllBytes(tmpSigDataFile, SignWizBuff);//save sig data to xml file for later integration to pdf
                             CnvrtTtiff.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" \"{3}\" ",
-                                MultiPgTfPath, MultiPgTfPath, WinDLL.InkColor.ToString(), tmpSigDataFile);//added a 4th parameter - the sigdata file path
+                                MultiPgTfPath, MultiPgTfPath, WinDLL.InkColor, tmpSigDataFile);//added a 4th parameter - the sigdata file path
                         }
                         else
                         {
                             CnvrtTtiff.StartInfo.Arguments = String.Format("\"{0}\" \"{1}\" \"{2}\" ",
-                                MultiPgTfPath, MultiPgTfPath, WinDLL.InkColor.ToString());
+                                MultiPgTfPath, MultiPgTfPath, WinDLL.InkColor);
                         }
 
                         CnvrtTtiff.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -1406,7 +1404,8 @@ namespace RunTimeDataManage
                         {
                             int bgnIndex = Convert.ToInt32(WordNode.SelectSingleNode("./BeginOfst").InnerText);
                             int curWordLen = Convert.ToInt32(WordNode.SelectSingleNode("./WordLen").InnerText);
-                            WinDLL.PutMessage(WinDLL.DEB_MESSAGE, WinDLL.frmtDebugMessage(String.Format("InFileName.Length is {0}, bgnIndex is {1}, WordLen is {2}", InFileName.Length, bgnIndex, curWordLen)));if (InFileName.Length < bgnIndex + curWordLen)
+                            WinDLL.PutMessage(WinDLL.DEB_MESSAGE, WinDLL.frmtDebugMessage(String.Format("InFileName.Length is {0}, bgnIndex is {1}, WordLen is {2}", InFileName.Length, bgnIndex, curWordLen)));
+                            if (InFileName.Length < bgnIndex + curWordLen)
                             {
                                 currOutStr = InFileName.Substring(Math.Min(bgnIndex, InFileName.Length));
                             }
@@ -1647,10 +1646,10 @@ namespace RunTimeDataManage
 
         private static bool TemplateNodeCheckIdByFileName(XmlNode xmlIdNode)
         {
-            char[] Inmeter = { 'N' };
+            char[] InDocDelim = { 'N' };
             if (xmlIdNode.SelectSingleNode("./Delim").InnerText != "None")
             {
-                Inmeter[0] = xmlIdNode.FirstChild.InnerText.ToCharArray()[0];
+                InDocDelim[0] = xmlIdNode.FirstChild.InnerText.ToCharArray()[0];
             }
             XmlNodeList WordIdData = xmlIdNode.SelectNodes("./WordData");
 
@@ -1669,9 +1668,9 @@ namespace RunTimeDataManage
                         string currKey = IdNode.SelectSingleNode("./Key").InnerText;
                         int ValueWordLen = Convert.ToInt32(IdNode.SelectSingleNode("./ValueWordLen").InnerText);
                         string currVal = IdNode.SelectSingleNode("./KeyWord").InnerText;
-                        if (Inmeter[0] != 'N')
+                        if (InDocDelim[0] != 'N')
                         {
-                            String[] Words = InFileName.Split(Inmeter);
+                            String[] Words = InFileName.Split(InDocDelim);
                             int indexWord;
                             for (indexWord = 0; indexWord < Words.Length; indexWord++)
                             {

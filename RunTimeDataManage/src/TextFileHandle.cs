@@ -500,7 +500,7 @@ namespace RunTimeDataManage
                                 {
                                     if (rstrt == CndtrLst[iR2].TextWord && cdY == CndtrLst[iR2].CoordY)
                                     {
-                                        WinDLL.PutMessage(3, WinDLL.frmtDebugMessage("Is equal (2)."));
+                                        WinDLL.PutMessage(WinDLL.INF_MESSAGE, WinDLL.frmtDebugMessage("Is equal (2)."));
                                         bEqual = true;
                                         tM2 = 0;
                                         break;
