@@ -328,7 +328,7 @@ namespace RunTimeFindTmplt
             }
         }
 
-        private static string GetImgPathExtrnlExeMonTior(int pgNum, string iniFilePath, int Xmin, int Ymin, int Xmax, int Ymax, String ImgSrc, String imgTitle, int timeOut, bool adPgEchImg)
+        private static string GetImgPathExtrnlExeMonitor(int pgNum, string iniFilePath, int Xmin, int Ymin, int Xmax, int Ymax, String ImgSrc, String imgTitle, int timeOut, bool adPgEchImg)
         {
             IniFile inHndl = new IniFile(iniFilePath);
 
@@ -661,8 +661,8 @@ namespace RunTimeFindTmplt
                 WinDLL.VPrintWidth = Convert.ToInt32(xmlVPrintParams.SelectSingleNode("./VPrintWidth").InnerText);
                 WinDLL.VPrintRes = Convert.ToInt32(xmlVPrintParams.SelectSingleNode("./VPrintRes").InnerText);
 
-                WinDLL.scaleXVal = (float)IniFileHndl.PaperWidth / (float)WinDLL.VPrintWidth;
-                WinDLL.scaleYVal = (float)IniFileHndl.PaperLength / (float)WinDLL.VPrintHeight;
+                WinDLL.scaleXVal = (float)IniFileHndl.PaperWidth / WinDLL.VPrintWidth;
+                WinDLL.scaleYVal = (float)IniFileHndl.PaperLength / WinDLL.VPrintHeight;
             }
 
             foreach (XmlNode xmlIdNode in xmlIdNd.ChildNodes)// for each nodes in <FileIdent>
@@ -687,9 +687,7 @@ namespace RunTimeFindTmplt
         {
             int xOut = -1, yOut = -1;
 
-            bool res = IniFileHndl.searchTextCoards(1, keyWord, ref xOut, ref yOut);
-
-            return res;
+            return IniFileHndl.searchTextCoards(1, keyWord, ref xOut, ref yOut);
         }
 
         private static void callVpIdXml()

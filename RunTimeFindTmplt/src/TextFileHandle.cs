@@ -183,13 +183,13 @@ namespace RunTimeFindTmplt
                     {
                         callProcess.StartInfo.Arguments = "\"" + txtFilePath[i] + "\" \"" + IniFilePath + "\"";
                         callProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        WinDLL.PutMessage( 2, WinDLL.frmtDebugMessage(string.Format("Convert txt: run {0} params:{1}", callProcess.StartInfo.FileName, callProcess.StartInfo.Arguments)));
+                        WinDLL.PutMessage(MsgTypes.Debug, WinDLL.frmtDebugMessage(string.Format("Convert txt: run {0} params:{1}", callProcess.StartInfo.FileName, callProcess.StartInfo.Arguments)));
                         callProcess.Start();
                         callProcess.WaitForExit();
                     }
                     else
                     {
-                        WinDLL.PutMessage(2, WinDLL.frmtDebugMessage(string.Format("Convert txt: Failed to run at path : {0} ", callProcess.StartInfo.FileName)));
+                        WinDLL.PutMessage(MsgTypes.Debug, WinDLL.frmtDebugMessage(string.Format("Convert txt: Failed to run at path : {0} ", callProcess.StartInfo.FileName)));
                     }
                 }
 

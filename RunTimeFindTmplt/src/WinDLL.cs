@@ -207,8 +207,7 @@ namespace RunTimeFindTmplt
       {
         Int32 iRes;
         StringBuilder sbTmpBffr = new StringBuilder();
-        byte[] retValue;
-        retValue = (byte[])Array.CreateInstance(typeof(System.Byte), 512);
+        byte[] retValue = new byte[512];
         iRes = VpsGetConfig("VpsAgent", "VPrintClnPause", "0", retValue, 512);
         if (retValue[0] == System.Text.Encoding.ASCII.GetBytes("1")[0])
           ShowDbgMsgBx = true;
@@ -343,8 +342,7 @@ namespace RunTimeFindTmplt
                 return 0;
             }
             Int32 iRes = 0;
-            Int32 VerNumber = SigVerNum;
-            switch (VerNumber)
+            switch (SigVerNum)
             {
                 case 1:
                     iRes = vpsGetSignWizToFile(sbInFile, sbOutFile, sbErrOutBaffMsg, 300);
@@ -367,10 +365,7 @@ namespace RunTimeFindTmplt
             sbInFile.Remove(0, sbInFile.Length);
             sbInFile.Append(sFile);
 
-            Int32 iRes = 0;
-            
-            iRes = signWizInitData(sbInFile);
-            return iRes;
+            return signWizInitData(sbInFile);
         }
 
         public static void sigWizInitState()
