@@ -177,10 +177,10 @@ namespace ObviVo
 
             switch (Cmd)
             {
-                case 54: //ModRestart
+                case Common.ModRestart:
                      Application.Exit();
                     break;
-                case (int)Common.NetCmd:
+                case Common.NetCmd:
                     Common.sNetRecvdCmd = VpsGetNetCmd();
                     Common.bNetCmdRecvd = true;
                     iNetState = 1;
@@ -319,7 +319,7 @@ namespace ObviVo
         {
             FileInfo Fl;
 
-            string iVerIndex = Application.ProductVersion.ToString();
+            string iVerIndex = Application.ProductVersion;
 
             string[] verArr = iVerIndex.Split(new char[] { '.' });
             iVerIndex = verArr[0] + "." + verArr[1];
@@ -487,8 +487,7 @@ namespace ObviVo
         public static string VpsGetPrintFileName()
         {
             string result;
-            StringBuilder FileName = new StringBuilder("");
-            FileName = GetPrintFileName();
+            StringBuilder FileName = GetPrintFileName();
             result = FileName.ToString();
 
 
@@ -700,7 +699,7 @@ public static int Param2;
 
 public static string AppFrom;
 
-public static int vsVpadState = (int)VpadIdle;
+public static int vsVpadState = VpadIdle;
 
 public static bool bVpadStateChanged = false;
 
@@ -716,7 +715,7 @@ public static string[] sValGlob = null;
             string iValue;
             int resLen;
             StringBuilder Loc = new StringBuilder();
-            byte[] pRet1 = (byte[])Array.CreateInstance(typeof(byte), 512);
+            byte[] pRet1 = new byte[512];
             resLen = WinDLL.VpsGetConfig("VpsAgent", "NetConn", "0", pRet1, 512);
             Loc.Remove(0, Loc.Length);
             Loc.Append(System.Text.Encoding.ASCII.GetChars(pRet1, 0, resLen));
