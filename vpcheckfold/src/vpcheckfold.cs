@@ -11,7 +11,6 @@ using System.IO;
 using System.Data;
 using System.Security.Principal;
 using System.IO.Ports;
-using IniFileAccess = RunTimeDataManage;
 
 
 namespace vpcheckfold
@@ -138,7 +137,7 @@ namespace vpcheckfold
                         return;
                 }
 
-                timer.Elapsed += new ElapsedEventHandler(DoStuff);
+                timer.Elapsed += new ElapsedEventHandler(OnTimerElapsed);
                 timer.Enabled = true;
 
                 if (!Common.bSetTimer)
@@ -215,13 +214,13 @@ namespace vpcheckfold
                 }
                 bInsideTimer = true;
             }
-            ContDoStuff();
+            CheckFolder();
             bInsideTimer = false;
         }
 
-         public static void ContDoStuff()
+         public static void CheckFolder()
          {
-            IniFileAccess.IniFile iFile = new IniFileAccess.IniFile(Common.sIniFile);
+            RunTimeDataManage.IniFile iFile = new RunTimeDataManage.IniFile(Common.sIniFile);
 
             try
             {
@@ -242,13 +241,13 @@ namespace vpcheckfold
                     }
 
                     string[] fileLst = System.IO.Directory.GetFiles(Common.sCheckFolder, Common.sCheckExt, System.IO.SearchOption.TopDirectoryOnly);
-                    FileInfo źfi;
+                    FileInfo fi;
 
                     foreach (string aFile in fileLst)
                     {
-                        źfi = new FileInfo(aFile);
+                        fi = new FileInfo(aFile);
 
-                        if (IsFileLocked(źfi))
+                        if (IsFileLocked(fi))
                         {
                             if (Common.myForm != null)
                             {
@@ -304,7 +303,7 @@ namespace vpcheckfold
         }
 
 
-        private static void DoStuff(Object sender, ElapsedEventArgs e)
+        private static void OnTimerElapsed(Object sender, ElapsedEventArgs e)
         {
             lock (timer)
             {
@@ -314,7 +313,7 @@ namespace vpcheckfold
                 }
                 bInsideTimer = true;
             }
-            ContDoStuff();
+            CheckFolder();
             bInsideTimer = false ;
             if (Common.myForm != null)
             {
@@ -376,7 +375,7 @@ namespace vpcheckfold
 
             string sConfig = ExeFolder + "config.ini";
 
-            byte[] ret = (byte[])Array.CreateInstance(typeof(byte), 512);
+            byte[] ret = new byte[512];
             StringBuilder sb = new StringBuilder(255);
 
             int nRet;
