@@ -96,7 +96,7 @@ namespace vpdfaddsign
             int index;
 
             StringBuilder sb = new StringBuilder(600);
-            byte[] szBuffer = (byte[])Array.CreateInstance(typeof(byte), 512);
+            byte[] szBuffer = new byte[512];
 
             try
             {

@@ -75,7 +75,7 @@ namespace vpdfaddsign
             return bRet;
         }
 
-        public static bool SplitPdf(string pdfFileName, string sTifPath)
+        public static bool SplitPdf(string pdfFileName, string sPdfFolder)
         {
             bool bRet = true;
 
@@ -182,8 +182,7 @@ namespace vpdfaddsign
                     PDFLib1.LoadFromFile(sFile, "");
                     BmpConvert cBmpConv;
                     
-                    Common.sSrcPngFile = Common.sSrcImgFile;
-                    Common.sSrcPngFile = Path.ChangeExtension(Common.sSrcPngFile, ".png");
+                    Common.sSrcPngFile = Path.ChangeExtension(Common.sSrcImgFile, ".png");
 
                     cBmpConv = new BmpConvert(Common.sSrcImgFile, Common.sSrcPngFile);
 
@@ -194,8 +193,8 @@ namespace vpdfaddsign
                         return false;
 
                     //REM do 72/100 => pt/in...
-                    int iImgWidth = (PDFLib1.ImageWidth() * 72 / 100);
-                    int iImgHeight = (PDFLib1.ImageHeight() * 72 / 100);
+                    int iImgWidth = (PDFLib1.ImageWidth() * Common.ptsPerInch / 100);
+                    int iImgHeight = (PDFLib1.ImageHeight() * Common.ptsPerInch / 100);
 
                     PDFLib1.SetOrigin(1);
 
@@ -213,7 +212,7 @@ namespace vpdfaddsign
             return bRet;
         }
 
-        public static bool MergePdf(string pdfFileName, string sTifPath)
+        public static bool MergePdf(string pdfFileName, string sPdfFolder)
         {
             //File merger is used only in split-merge mode
             bool bRet = true;

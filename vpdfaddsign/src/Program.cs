@@ -56,7 +56,7 @@ namespace vpdfaddsign
                     else if (sArgs[i].ToUpper().StartsWith("/Y"))
                     {
                         Common.iYOff = Convert.ToInt32(sArgs[i].Substring(2));
-                        Common.iYOff *= Common.ptsPerInch; ;
+                        Common.iYOff *= Common.ptsPerInch;
                         Common.iYOff /= 100;
                     }
                     else if (sArgs[i].ToUpper().StartsWith("/S"))
