@@ -64,16 +64,14 @@ namespace vprintpdf
                             Common.sPdfFile = tmpSignPdf;
                             Common.mergePdf();
                             Common.moveTifToOutbox();
-                            string tmpStr = "";
-                            Common.SetSignPdfFileName(tmpStr);
+                            Common.SetSignPdfFileName("");
                         }
                         else if ((tmpSignPdf != string.Empty) && isPrintSrcPdf == "1")
                         {
                             Common.sPdfFile = tmpSignPdf;
                             Common.mergePdf();
                             Common.moveToOutbox();
-                            string tmpStr = "";
-                            Common.SetSignPdfFileName(tmpStr);
+                            Common.SetSignPdfFileName("");
                         }
 
                         if (isPrintTif.Equals("1"))
