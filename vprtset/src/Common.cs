@@ -78,7 +78,7 @@ namespace vprtset
         {
             int ConfigRetVal;
             StringBuilder ret = new StringBuilder();          // VpsGetConfig will return a string in here
-            byte[] tmp = (byte[])Array.CreateInstance(typeof(byte), 512);
+            byte[] tmp = new byte[512];
             ConfigRetVal = WinDLL.VpsGetConfig("VPrint", "VPrintPaper", "A4", tmp, 512);
             ret.Remove(0, ret.Length);
             ret.Append(Encoding.ASCII.GetChars(tmp, 0, ConfigRetVal));

@@ -117,7 +117,7 @@ namespace vprtset
 		/// </summary>
 		/// <param name="hwnd">Window handle to the parent window of a printer-properties dialog box</param>
 		/// <param name="hPrinter">Handle to the printer object for which to retrieve or modify information</param>
-		/// <param name="pDeviceNameg">Pointer to a null-terminated string that specifies the name of the device for which the DEVMODE structure should be retrieved or modified</param>
+		/// <param name="pDeviceName">Pointer to a null-terminated string that specifies the name of the device for which the DEVMODE structure should be retrieved or modified</param>
 		/// <param name="pDevModeOutput">Pointer to a DEVMODE structure to contain the DEVMODE structure to retrieved on output returns</param>
 		/// <param name="pDevModeInput">Pointer to a DEVMODE structure to contain the DEVMODE structure to modified on input</param>
 		/// <param name="fMode">Bit-field of Flags( DM_IN_BUFFER,DM_IN_PROMPT,DM_OUT_BUFFER,DM_OUT_DEFAULT or DM_UPDATE)</param>
@@ -127,7 +127,7 @@ namespace vprtset
 		[DllImport("winspool.Drv", EntryPoint="DocumentPropertiesA", SetLastError=true, 
 		ExactSpelling=true, CallingConvention=CallingConvention.StdCall)]
 		private static extern int DocumentProperties(IntPtr hwnd,IntPtr hPrinter,
-		[MarshalAs(UnmanagedType.LPStr)] string pDeviceNameg,
+		[MarshalAs(UnmanagedType.LPStr)] string pDeviceName,
 		IntPtr pDevModeOutput,ref IntPtr pDevModeInput, int fMode );
 
 		/// <summary>
@@ -442,7 +442,7 @@ namespace vprtset
 					IntPtr ptrZero2 = IntPtr.Zero;
 					sizeOfDevMode = DocumentProperties(IntPtr.Zero,hPrinter,PrinterName, ptrZero2,ref ptrZero2,0);
 					ptrDM = Marshal.AllocCoTaskMem(sizeOfDevMode);
-					int i = DocumentProperties(IntPtr.Zero,hPrinter,PrinterName,ptrDM,ref ptrZero2,2);
+					int i = DocumentProperties(IntPtr.Zero,hPrinter,PrinterName,ptrDM,ref ptrZero2,DM_OUT_BUFFER);
 					if (i < 0 || ptrDM == IntPtr.Zero)
 					{
 						throw new Exception("Cannot get DEVMODE data");
@@ -451,7 +451,7 @@ namespace vprtset
 				}
 				intError = DocumentProperties(IntPtr.Zero, hPrinter, PrinterName, IntPtr.Zero, ref ptrZero, 0);
 				yDevModeData = Marshal.AllocHGlobal(intError);
-				intError = DocumentProperties(IntPtr.Zero, hPrinter, PrinterName, yDevModeData, ref ptrZero, 2);
+				intError = DocumentProperties(IntPtr.Zero, hPrinter, PrinterName, yDevModeData, ref ptrZero, DM_OUT_BUFFER);
 				returnDM = (DEVMODE)Marshal.PtrToStructure(yDevModeData,typeof(DEVMODE));
 				if (  nRet	== 0 || hPrinter == IntPtr.Zero)
 				{
@@ -469,7 +469,7 @@ namespace vprtset
 						IntPtr ptrZero2 = IntPtr.Zero;
 						sizeOfDevMode = DocumentProperties(IntPtr.Zero,hPrinter,PrinterName, ptrZero2,ref ptrZero2,0);
 						ptrDM = Marshal.AllocCoTaskMem(sizeOfDevMode);
-						int i = DocumentProperties(IntPtr.Zero,hPrinter,PrinterName,ptrDM,ref ptrZero2,2);
+						int i = DocumentProperties(IntPtr.Zero,hPrinter,PrinterName,ptrDM,ref ptrZero2,DM_OUT_BUFFER);
 						if (i < 0 || ptrDM == IntPtr.Zero)
 						{
 							throw new Exception("Cannot get DEVMODE data");
@@ -478,7 +478,7 @@ namespace vprtset
 					}
 					intError = DocumentProperties(IntPtr.Zero, hPrinter, PrinterName, IntPtr.Zero, ref ptrZero, 0);
 					yDevModeData = Marshal.AllocHGlobal(intError);
-					intError = DocumentProperties(IntPtr.Zero, hPrinter, PrinterName, yDevModeData, ref ptrZero, 2);
+					intError = DocumentProperties(IntPtr.Zero, hPrinter, PrinterName, yDevModeData, ref ptrZero, DM_OUT_BUFFER);
 					returnDM = (DEVMODE)Marshal.PtrToStructure(yDevModeData,typeof(DEVMODE));
                     if (nRet == 0 || hPrinter == IntPtr.Zero)
 					{

@@ -44,7 +44,7 @@ namespace vprtset
             Common.AppFrom = Convert.ToString(FromApp);
             Common.Cmd = Cmd;
                 MesgText.Append(String.Format("VPRTSET: callback received {0}, {1}, {2}, {3}", Cmd, Param1, Param2, FromApp));
-                PutMessage(2, MesgText);
+                PutMessage(LVDebug, MesgText);
 
         }
 
@@ -69,7 +69,7 @@ namespace vprtset
         {
             String[] versions;
             String Vers, Build;
-            Vers = (Application.ProductVersion.ToString());
+            Vers = Application.ProductVersion;
             versions = Vers.Split('.');
             Vers = versions[0] + "." + versions[1];
             Build = versions[2];
