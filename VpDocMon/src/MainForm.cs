@@ -207,7 +207,7 @@ namespace VpDocMon
 	string sFile = Common.AdvFolder + "browse.xml";
 	try
 	{
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString() + " MainForm entry");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString() + " MainForm entry");
 	    InitializeComponent();
 	    this.MouseWheel += new MouseEventHandler(MainForm_MouseWheel);
 	    vPadMenuToolStripMenuItem.Text = WinDLL.VpsGetDeviceName() + " menu";
@@ -331,16 +331,16 @@ namespace VpDocMon
 		bCar = WinDLL.GetVpadState();
 		if (bCar == 67) 
 		{                    
-		    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Set VPad state idle");
+		    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Set VPad state idle");
 		    VPadIsIdle();
 		}
 		else if (bCar == SET_SIGNATURE || bCar == 72)
 		{
-		    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Set VPad state busy");
+		    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Set VPad state busy");
 		    VPadIsBusy();
 		}
 		else
-		    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Set VPad state "+bCar);
+		    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Set VPad state "+bCar);
 
                 if (WinDLL.VpsIsImageDataReady())
                 {
@@ -629,7 +629,7 @@ namespace VpDocMon
 	switch (keyCode)
 	{
 	    case Keys.Escape:
-		WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Escape down");
+		WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Escape down");
 		break;
 
 	    case Keys.Left: // Left Arrow
@@ -695,7 +695,7 @@ namespace VpDocMon
 
     public void MySetInvalid(bool show)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MySetInvalid entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" MySetInvalid entry");
 	MyDelegate MyDlg = new MyDelegate(SetInvalid);
 	Object[] args = new Object[1];
 
@@ -705,7 +705,7 @@ namespace VpDocMon
 
     public void MySetBusy(bool busy)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MySetBusy entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" MySetBusy entry");
 	MySetButtons MyDlg = new MySetButtons(SetButtons);
 	Object[] args = new Object[1];
 
@@ -717,14 +717,14 @@ namespace VpDocMon
 
     public void SetInvalid(bool show)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetInvalid entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetInvalid entry");
 	pictBox.Visible = show;
 	pictBox.Invalidate(true);
     }
 
     public void SetButtons(bool busy)
     {
-        WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString() + " SetButtons entry");
+        WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString() + " SetButtons entry");
         if (busy)
             VPadIsBusy();
         else
@@ -733,7 +733,7 @@ namespace VpDocMon
 
     private void SetPageState()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetPageState entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetPageState entry");
 	if (Common.bPortPage)
 	{
 	    btnPortDoc.FlatAppearance.BorderSize  = 1;
@@ -755,7 +755,7 @@ namespace VpDocMon
 
     private void SetFitState()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetFitState entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetFitState entry");
 	if (Common.bFitPage)
 	{
 	    btnFitPage.FlatAppearance.BorderSize  = 1;
@@ -777,7 +777,7 @@ namespace VpDocMon
 
     private void CountRequiredSizeAndShow()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" CountRequiredSizeAndShow entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" CountRequiredSizeAndShow entry");
 	Size Src, BmpSize = new Size(10, 10);
 	Size Dst;
 	int Offset = 0;
@@ -954,11 +954,11 @@ namespace VpDocMon
     {
 	try
 	{
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" ReplaceBitmap entry");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" ReplaceBitmap entry");
 	    int PosX;
 	    FreeImageBitmap fibTop = null;
 	    FreeImageBitmap fibBottom = null;
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" ReplaceBitmap entry");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" ReplaceBitmap entry");
 
 	    if (newBitmap1 == null || newBitmap1.IsDisposed)
 	    {
@@ -1065,7 +1065,7 @@ namespace VpDocMon
 
     public void ShowImgShared()
     {
-        WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString() + " ShowImgShared entry");
+        WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString() + " ShowImgShared entry");
 	int BufSize;
 	IntPtr pPointer = IntPtr.Zero;
 	MemoryStream Imgms = null;
@@ -1091,21 +1091,21 @@ namespace VpDocMon
 
 	    if (Common.bIsVpadBusy)
 	    {
-		WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+string.Format(" Document is busy and page is {0}", Common.iThePage));
+		WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+string.Format(" Document is busy and page is {0}", Common.iThePage));
 		if (Common.iThePage > 0)
 		    Common.iLastPage = Common.iThePage;
 		Common.iThePage = iPage;
-		WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+string.Format(" Document is busy,  {0}, {1}", Common.iThePage, Common.iLastPage));
+		WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+string.Format(" Document is busy,  {0}, {1}", Common.iThePage, Common.iLastPage));
 		if (Common.iThePage != Common.iLastPage)
 		{
-		    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Document was changed");
+		    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Document was changed");
 		    Common.bDocChanged = true;
 		    if (Common.bDontApproveUnchanged)
 			btnSaveFile.Enabled = true;
 		}
 	    }
 	    else
-		WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Document is not busy");
+		WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Document is not busy");
 
 	    if (!txtCurPage.Text.Equals(Convert.ToString(iPage)))
 	    {
@@ -1151,7 +1151,7 @@ namespace VpDocMon
 	    }
 	    fibSave = new FreeImageBitmap(fibRead);
 
-	    WinDLL.VpsPutMessage(2, "Image loaded in ShowImgShared");
+	    WinDLL.VpsPutMessage(WinDLL.LVDebug, "Image loaded in ShowImgShared");
 
 	    PicImageSize = new Size(fibSave.Width, fibSave.Height);
 
@@ -1164,14 +1164,14 @@ namespace VpDocMon
 		MyFibTop = fibSave.Copy(0, 0,  fibSave.Width, fibSave.Height);
 
 	    if (ImageFileName.Length > 0)
-		WinDLL.VpsPutMessage(2, string.Format("File {0} loaded successfully (1).",  ImageFileName));
+		WinDLL.VpsPutMessage(WinDLL.LVDebug, string.Format("File {0} loaded successfully (1).",  ImageFileName));
 
 	    SetInfo(fibSave);
 	    CountRequiredSizeAndShow();
 	}
 	catch(Exception e)
 	{
-	    WinDLL.VpsPutMessage(3, string.Format("Exception {0} in function ShowImgShared at {1}", e.Message, e.StackTrace));
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, string.Format("Exception {0} in function ShowImgShared at {1}", e.Message, e.StackTrace));
 	}
 	finally
 	{
@@ -1209,11 +1209,11 @@ namespace VpDocMon
 	    int sendlevel;
 	    switch (lev)
 	    {
-		case LogLevel.DEBUG: sendlevel = 2; break;
-		case LogLevel.INFO: sendlevel = 3; break;
-		case LogLevel.WARN: sendlevel = 4;break;
-		case LogLevel.ERROR: sendlevel = 5; break;
-		default: sendlevel = 5; break;
+		case LogLevel.DEBUG: sendlevel = WinDLL.LVDebug; break;
+		case LogLevel.INFO: sendlevel = WinDLL.LVInfo; break;
+		case LogLevel.WARN: sendlevel = WinDLL.LVWarn;break;
+		case LogLevel.ERROR: sendlevel = WinDLL.LVErr; break;
+		default: sendlevel = WinDLL.LVErr; break;
 	    }
 
 	    WinDLL.VpsPutMessage(sendlevel, sMessage);
@@ -1226,7 +1226,7 @@ namespace VpDocMon
 
     public void VPadIsBusy()
     {
-	WinDLL.VpsPutMessage(3, "VPadIsBusy called");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, "VPadIsBusy called");
 	btnCommInd.Enabled = false;
 	btnSlideShow.Enabled = false;
 	btnCustom.Enabled = false;
@@ -1269,7 +1269,7 @@ namespace VpDocMon
         tStr = Common.AdvFolder + @"browse.xml";
         if (!System.IO.File.Exists(tStr))
         {
-            btnBrowse.Enabled = false; ;
+            btnBrowse.Enabled = false;
         }
 
         tStr = Common.AdvFolder + @"commercials.xml";
@@ -1324,10 +1324,10 @@ namespace VpDocMon
 
     private void UpdateBitmapInformations()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" UpdateBitmapInformations entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" UpdateBitmapInformations entry");
     }
 
-    private bool Bitmap
+    private bool HasBitmap
     {
 	get
 	{
@@ -1340,13 +1340,13 @@ namespace VpDocMon
 
     private void SetInfo(FreeImageBitmap MyBit)	
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetInfo entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetInfo entry");
 	if (Common.bLoadFromFile)
 	{
 	    lblPages.Text = string.Format("/ {0}", MyBit.FrameCount);
 	    iOfPages = MyBit.FrameCount;
 	    iPage = iPageNum + 1;
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+string.Format(" Document contains {0} pages.", iOfPages));
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+string.Format(" Document contains {0} pages.", iOfPages));
 	}
 	else
 	{
@@ -1375,7 +1375,7 @@ namespace VpDocMon
 	int BufSize;
 	IntPtr pPointer = IntPtr.Zero;
 	MemoryStream MyMs = null;
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString() + string.Format(" LoadImageFile {0} entry", ImageFileName));
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString() + string.Format(" LoadImageFile {0} entry", ImageFileName));
 	try
 	{
 	    fibSave = new FreeImageBitmap(ImageFileName);
@@ -1429,9 +1429,9 @@ namespace VpDocMon
 	FreeImageBitmap Temp = new FreeImageBitmap(MyFibTop);
 	FreeImageBitmap TempBottom = new FreeImageBitmap(MyFibBottom);
 
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" bLoadImage_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" bLoadImage_Click entry");
 
-	if (Bitmap)
+	if (HasBitmap)
 	{
 
 	    try
@@ -1477,7 +1477,7 @@ namespace VpDocMon
 
     private void MakeNext()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnNext_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnNext_Click entry");
 	WinDLL.VpsSendCommand("VPSAGENT", SET_NEXT_PAGE, 0, 0);
 	if (Common.bLoadFromFile)
 	{
@@ -1517,7 +1517,7 @@ namespace VpDocMon
 
     private void MakePrev()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnPrev_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnPrev_Click entry");
 	WinDLL.VpsSendCommand("VPSAGENT", SET_PREV_PAGE, 0, 0);
 	if (Common.bLoadFromFile)
 	{
@@ -1564,7 +1564,7 @@ namespace VpDocMon
 
     private void btnPortDoc_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnPortDoc_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnPortDoc_Click entry");
 	bool bNeedShow = false;
 	if (Common.bPortPage)
 	    return;
@@ -1586,7 +1586,7 @@ namespace VpDocMon
     private void bLandDoc_Click(object sender, System.EventArgs e)
     {
 	bool bNeedShow = false;
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" bLandDoc_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" bLandDoc_Click entry");
 	if (Common.bLandPage)
 	    return;
 
@@ -1609,7 +1609,7 @@ namespace VpDocMon
 	FreeImageBitmap fibTop = null;
 	FreeImageBitmap fibBottom = null;
 
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnOpen_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnOpen_Click entry");
 	ofd.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory;
 	FreeImageBitmap fib2;
 	if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -1662,8 +1662,8 @@ namespace VpDocMon
 	pTemp = new FreeImageBitmap(MyFibTop);
 	if (Common.bSplitPage)
 	    pTempBottom = new FreeImageBitmap(MyFibBottom);
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetPictureSize entry");
-	if (Bitmap)
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetPictureSize entry");
+	if (HasBitmap)
 	{
 	    if (Common.bSplitPage)
 		BmpSize = new Size(PicImageSize.Width, PicImageSize.Height/2);
@@ -1693,10 +1693,10 @@ namespace VpDocMon
 
     private void bZoomOut_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" bZoomOut_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" bZoomOut_Click entry");
 	ScrState = ScreenState.NORMAL;
 
-	if (Bitmap)
+	if (HasBitmap)
 	{
 	    Common.bFitPage = false;
 	    Common.bFitWidth = false;
@@ -1725,11 +1725,11 @@ namespace VpDocMon
 
     private void bZoomIn_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" bZoomIn_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" bZoomIn_Click entry");
 
 	ScrState = ScreenState.NORMAL;
 
-	if (Bitmap)
+	if (HasBitmap)
 	{
 	    Common.bFitPage = false;
 	    Common.bFitWidth = false;
@@ -1763,7 +1763,7 @@ namespace VpDocMon
 
     private void FitWidth()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" FitWidth entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" FitWidth entry");
 	if (ScrState == ScreenState.FIT_WIDTH)
 	    return;
 	ScrState = ScreenState.FIT_WIDTH;
@@ -1779,7 +1779,7 @@ namespace VpDocMon
 
     private void FitPage()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" FitPage entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" FitPage entry");
 	if (ScrState == ScreenState.FIT_PAGE)
 	    return;
 	ScrState = ScreenState.FIT_PAGE;
@@ -1796,7 +1796,7 @@ namespace VpDocMon
 
     private void btnFitWidth_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnFitWidth_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnFitWidth_Click entry");
 	if (!Common.bFitWidth)
 	{
 	    Common.bFitWidth = true;
@@ -1809,7 +1809,7 @@ namespace VpDocMon
     private void MainForm_SizeChanged(object sender, System.EventArgs e)
     {
 
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MainForm_SizeChanged entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" MainForm_SizeChanged entry");
 	if (MyState == ProgState.STARTMAX)
 	{
 	    if (MyForm.WindowState == FormWindowState.Maximized)
@@ -1843,7 +1843,7 @@ namespace VpDocMon
 
     private void ShowPanels()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" ShowPanels entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" ShowPanels entry");
 	if (Common.bSplitPage)
 	{
 	    pictBox.Visible = false;
@@ -1858,7 +1858,7 @@ namespace VpDocMon
     private void SetSplit()
     {
 	bool bNeedRead = Common.bSplShown == false;
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetSplit entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetSplit entry");
 	splitContainer2.Panel1.SuspendLayout();
 	if (btnPortDoc.Checked)
 	    btnPortDoc.Checked = false;
@@ -1879,7 +1879,7 @@ namespace VpDocMon
     private void SetLandscape()
     {
 	bool bNeedShowPanels = false;
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetLandscape entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetLandscape entry");
 
 	splitContainer2.Panel1.SuspendLayout();
 	if (btnPortDoc.Checked)
@@ -1905,7 +1905,7 @@ namespace VpDocMon
 
     private void SetPortrait()
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" SetPortrait entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" SetPortrait entry");
 	if (btnLandDoc.Checked)
 	    btnLandDoc.Checked = false;
 	SetPageState();
@@ -1918,7 +1918,7 @@ namespace VpDocMon
 
     private void splitContainer1_Panel1_ClientSizeChanged(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" splitContainer1_Panel1_ClientSizeChanged entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" splitContainer1_Panel1_ClientSizeChanged entry");
 	if (!Common.bImageLoaded)
 	    return;
 
@@ -1932,14 +1932,14 @@ namespace VpDocMon
 
     private void splitContainer1_Panel2_ClientSizeChanged(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" splitContainer1_Panel2_ClientSizeChanged entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" splitContainer1_Panel2_ClientSizeChanged entry");
 	lstLog.Width = splitContainer1.Panel2.Width-SCROLL_THICKNESS;
 	lstLog.Height = splitContainer1.Panel2.Height;
     }
 
     private void txtCurPage_TextChanged(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" txtCurPage_TextChanged entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" txtCurPage_TextChanged entry");
 	if (Common.bInPainting)
 	    return;
 
@@ -1980,13 +1980,13 @@ namespace VpDocMon
 		Size = new Size(800, 600);
 	    }
 	}
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MainForm_Load entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" MainForm_Load entry");
 	CountRequiredSizeAndShow();
     }
 
     private void pictBox_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" pictBox_MouseDown entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" pictBox_MouseDown entry");
 	MarkSign obar;
 	if (!Common.bShowShape && !Common.bShowMarkText)
 	    return;
@@ -2171,7 +2171,7 @@ namespace VpDocMon
 
     private void pictBox_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" pictBox_MouseUp entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" pictBox_MouseUp entry");
 	MarkSign obar;
 	if(!bMouseUp)
 	    bMouseUp=true;
@@ -2262,7 +2262,7 @@ namespace VpDocMon
     private void txtCurPage_Leave(object sender, System.EventArgs e)
     {
 	int iPages = 0;
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" txtCurPage_Leave entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" txtCurPage_Leave entry");
 	if (Common.bPageSetInProcess)
 	{
 	    Common.bPageSetInProcess = false;
@@ -2314,7 +2314,7 @@ namespace VpDocMon
 
     private void txtCurPage_Enter(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" txtCurPage_Enter entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" txtCurPage_Enter entry");
 	if (txtCurPage.Text.Length == 0)
 	    return;
 	Common.bPageSetInProcess = true;
@@ -2323,7 +2323,7 @@ namespace VpDocMon
 
     private void txtCurPage_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" txtCurPage_KeyPress entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" txtCurPage_KeyPress entry");
 	if (e.KeyChar == '\r')
 	{
 	    e.Handled = true;
@@ -2334,7 +2334,7 @@ namespace VpDocMon
 
     private void btnFitPage_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnFitPage_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnFitPage_Click entry");
 	if (!Common.bFitPage)
 	{
 	    Common.bFitPage = true;
@@ -2354,7 +2354,7 @@ namespace VpDocMon
 
     private void cmbScale_Enter(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" cmbScale_Enter entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" cmbScale_Enter entry");
 	Common.bPageSetInProcess = true;
     }
 
@@ -2362,7 +2362,7 @@ namespace VpDocMon
     {
 	try
 	{
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" txtCurPage_Leave entry");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" txtCurPage_Leave entry");
 	    int Zoom;
 	    float ZoomRatio;
 	    if (Common.bPageSetInProcess)
@@ -2394,7 +2394,7 @@ namespace VpDocMon
 
     private void cmbScale_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" cmbScale_KeyPress entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" cmbScale_KeyPress entry");
 	if (e.KeyChar == '\r')
 	{
 	    e.Handled = true;
@@ -2411,7 +2411,7 @@ namespace VpDocMon
 
     private void cmbScale_SelectedIndexChanged(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" cmbScale_SelectedIndexChanged entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" cmbScale_SelectedIndexChanged entry");
 	ImageSizePercent = Convert.ToInt32(cmbScale.Text);
 	if (!Common.bInPainting)
 	{
@@ -2426,7 +2426,7 @@ namespace VpDocMon
 
     private void btnInfo_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnInfo_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnInfo_Click entry");
 	AboutBox DisplayInfo = new AboutBox();
 	DisplayInfo.ShowDialog();
     }
@@ -2452,10 +2452,10 @@ namespace VpDocMon
 
     private void MainForm_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MainForm_KeyUp entry "+ e.ToString());
-	switch ((int)e.KeyCode)
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" MainForm_KeyUp entry "+ e.ToString());
+	switch (e.KeyCode)
 	{
-	    case 13:	// Return
+	    case Keys.Return:	// Return
 		if ((e.Modifiers & Keys.Alt) == Keys.Alt)
 		{
 		    if (!Common.bIsFullScreen)
@@ -2468,27 +2468,27 @@ namespace VpDocMon
 		}
 
 		break;
-	    case (char) Keys.Left: // Left Arrow
+	    case Keys.Left: // Left Arrow
 		MakeFirst();
 		e.Handled = true;
 		break;
-	    case 33:
-	    case (char) Keys.Up:	// Up Arrow
+	    case Keys.PageUp:
+	    case Keys.Up:	// Up Arrow
 		MakePrev();
 		e.Handled = true;
 		break;
-	    case (char) Keys.Right: // Right Arrow
+	    case Keys.Right: // Right Arrow
 		MakeLast();
 		e.Handled = true;
 		break;
-	    case 34:
-	    case (char) Keys.Down: // Down Arrow
+	    case Keys.PageDown:
+	    case Keys.Down: // Down Arrow
 		if (Common.myCtrl != null)
 		    Common.myCtrl.StopSigWiz();
 		MakeNext();
 		e.Handled = true;
 		break;
-	    case 27:	// Esc
+	    case Keys.Escape:	// Esc
 		if (Common.bIsFullScreen)
 		{
 		    Common.bIsFullScreen = false;
@@ -2498,10 +2498,10 @@ namespace VpDocMon
 		}
 		e.Handled = true;
 		break;
-	    case 35:	// End
+	    case Keys.End:	// End
 		break;
 
-	    case 36:	// Home
+	    case Keys.Home:	// Home
 		break;
 
 	    default:
@@ -2512,22 +2512,22 @@ namespace VpDocMon
 
     private void MainForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" MainForm_KeyDown entry "+ e.ToString());
-	switch (e.KeyValue)
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" MainForm_KeyDown entry "+ e.ToString());
+	switch (e.KeyCode)
 	{
-	    case 37:	// Left Arrow
+	    case Keys.Left:	// Left Arrow
 		AddToLog("Left arrow key down.", LogLevel.DEBUG);
 		break;
 
-	    case 38:	// Up Arrow
+	    case Keys.Up:	// Up Arrow
 		AddToLog("You've pressed the up arrow key down.", LogLevel.DEBUG);
 		break;
 
-	    case 39:	// Right Arrow
+	    case Keys.Right:	// Right Arrow
 		AddToLog("You've pressed the right arrow key down.", LogLevel.DEBUG);
 		break;
 
-	    case 18:
+	    case Keys.Menu:
 		AddToLog("You've pressed the down arrow key down.", LogLevel.DEBUG);
 		break;
 
@@ -2538,7 +2538,7 @@ namespace VpDocMon
     private void btnSaveFile_Click(object sender, System.EventArgs e)
     {
 	int i = 0;
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+ " Sending command to VPSAGENT to get image back.");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+ " Sending command to VPSAGENT to get image back.");
 	Common.WaitAck = true;
 	if (Common.bDontApproveUnchanged)
 	{
@@ -2548,7 +2548,7 @@ namespace VpDocMon
 		return;
 	    }
 	}
-	WinDLL.VpsSendCommand("VPSAGENT", 47, 0, 0);                    
+	WinDLL.VpsSendCommand("VPSAGENT", (int)ToVpAppMnCommand.CM_GetSignature, 0, 0);                    
 	Cursor.Current = Cursors.WaitCursor;
 	try
 	{
@@ -2656,13 +2656,13 @@ namespace VpDocMon
 
 	    tStr = string.Format("Calling {0} with {1}", p.StartInfo.FileName, p.StartInfo.Arguments);
 
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+tStr);
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+tStr);
 	    p.StartInfo.UseShellExecute = false;
 	    p.StartInfo.CreateNoWindow = true;
 	    p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 	    p.Start();
 	    p.WaitForExit(150000);
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" Printing complete");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" Printing complete");
 
 	    if (bDelete)
 		File.Delete(sFile);
@@ -3011,7 +3011,7 @@ namespace VpDocMon
 
     private void btnCommInd_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnCommInd_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnCommInd_Click entry");
 
 	FormTree DisplayInfo = new FormTree();
 	DisplayInfo.ShowDialog();
@@ -3070,7 +3070,7 @@ namespace VpDocMon
 
     private void showLogToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnLog_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnLog_Click entry");
 	splitContainer1.Panel1.SuspendLayout();
 	splitContainer1.Panel2.SuspendLayout();
 	if (mniShowLog.Checked)
@@ -3099,7 +3099,7 @@ namespace VpDocMon
 	    btnSigWiz.Checked = false;
 	    return;
 	}
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnMark_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnMark_Click entry");
 	if (mniShowMarker.Checked)
 	{
 	    if (Common.myCtrl == null)
@@ -3117,7 +3117,7 @@ namespace VpDocMon
 	    btnSigWiz.Checked = true;
 	    pictBox.Invalidate(true);
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_SIGNATURE, 1, 1);
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,1 on.");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,1 on.");
 	}
 	else
 	{
@@ -3133,7 +3133,7 @@ namespace VpDocMon
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_SIGNATURE, 2, 0);
 	    Thread.Sleep(500);
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_SIGNATURE, 1, 0);
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,0 off.");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,0 off.");
 	    Common.myCtrl = null;
 	}
     }
@@ -3869,7 +3869,7 @@ namespace VpDocMon
 
     private void btnBrowse_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnCommInd_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnCommInd_Click entry");
 
 	BrowseTree DisplayInfo = new BrowseTree();
 	DisplayInfo.ShowDialog();
@@ -3883,7 +3883,7 @@ namespace VpDocMon
 
     private void btnSlideShow_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnSlideShow_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnSlideShow_Click entry");
 	SlideTree DisplayInfo = new SlideTree();
 	DisplayInfo.ShowDialog();
     }
@@ -3895,7 +3895,7 @@ namespace VpDocMon
 
     private void btnCust_Click(object sender, System.EventArgs e)
     {
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnCustom_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnCustom_Click entry");
 	CustomTree DisplayInfo = new CustomTree();
 	DisplayInfo.ShowDialog();
     }
@@ -3910,7 +3910,7 @@ namespace VpDocMon
 	    return;
 	}
 
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnSigWiz_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnSigWiz_Click entry");
 
 	if (btnSigWiz.Checked)
 	{
@@ -3929,7 +3929,7 @@ namespace VpDocMon
 	    mniShowMarker.Checked = true;
 	    pictBox.Invalidate(true);
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_SIGNATURE, 1, 1);
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,1 on.");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,1 on.");
 	}
 	else
 	{
@@ -3945,7 +3945,7 @@ namespace VpDocMon
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_SIGNATURE, 2, 0);
 	    Thread.Sleep(500);
 	    WinDLL.VpsSendCommand("VPSAGENT", SET_SIGNATURE, 1, 0);
-	    WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,0 off.");
+	    WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" sending SET_SIGNATURE 1,0 off.");
 	    Common.myCtrl = null;
 	}
     }
@@ -3984,7 +3984,7 @@ namespace VpDocMon
 	    return;
 	}
 
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnMarkText_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnMarkText_Click entry");
 
 	if (btnMarkText.Checked)
 	{
@@ -4027,7 +4027,7 @@ namespace VpDocMon
 	    return;
 	}
 
-	WinDLL.VpsPutMessage(3, System.DateTime.Now.ToString()+" btnTextMark_Click entry");
+	WinDLL.VpsPutMessage(WinDLL.LVInfo, System.DateTime.Now.ToString()+" btnTextMark_Click entry");
 
 	if (mniMarkText.Checked)
 	{

@@ -339,8 +339,8 @@ namespace VpDocMon
 
         public static void VpsRegApplication()
         {
-            string sVer = Application.ProductVersion.ToString();
-            string sTemp = sVer;
+            string sVer = Application.ProductVersion;
+            string sTemp;
             String[] astrVer;
             astrVer = sVer.Split('.');
             sVer = astrVer[0] + "." + astrVer[1];
@@ -499,8 +499,7 @@ namespace VpDocMon
         public static String VpsGetPrintFileName()
         {
             String sPFN;
-            StringBuilder sbPFN = new StringBuilder("");
-            sbPFN = new StringBuilder(Marshal.PtrToStringAnsi(GetPrintFileName()));
+            StringBuilder sbPFN = new StringBuilder(Marshal.PtrToStringAnsi(GetPrintFileName()));
             sPFN = sbPFN.ToString();
             return sPFN;
         }
