@@ -63,7 +63,7 @@ namespace VpDocMon
         {
             FreeImageBitmap temBitmap1 = null;
             FreeImageBitmap temBitmap2 = null;
-            WinDLL.VpsPutMessage(3, DateTime.Now.ToString() + " btnOpen_Click entry");
+            WinDLL.VpsPutMessage(WinDLL.LVInfo, DateTime.Now.ToString() + " btnOpen_Click entry");
             ofd.InitialDirectory = sInitFolder;
 
             ofd.Filter = "Document Files|*.tif";
@@ -125,17 +125,17 @@ namespace VpDocMon
         private void btnValidate_Click(object sender, EventArgs e)
         {
             int iRes;
-            string iMessage;
+            string sMessage;
 
             if (ImageFileName.Length == 0)
                 MessageBox.Show("No document is loaded. Nothing to validate.", "VpDocView", MessageBoxButtons.OK, MessageBoxIcon.Error);
             else
             {
-                iRes = WinDLL.ValidateFile(ImageFileName, out iMessage);
+                iRes = WinDLL.ValidateFile(ImageFileName, out sMessage);
                 if (iRes == 0)
-                    MessageBox.Show(iMessage, "VPSign Document Viewer", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(sMessage, "VPSign Document Viewer", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
-                    MessageBox.Show(iMessage, "VPSign Document Viewer", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(sMessage, "VPSign Document Viewer", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
