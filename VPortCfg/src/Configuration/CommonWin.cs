@@ -56,7 +56,7 @@ namespace Configuration
             string sValue;
             int iRet;
             StringBuilder sb = new StringBuilder();
-            byte[] arrValue = (byte[])Array.CreateInstance(typeof(byte), 512);
+            byte[] arrValue = new byte[512];
             iRet = WinDLL.VpsGetConfig("PrintFile", "DefaultPaperName", "A4", arrValue, 512);
             sb.Remove(0, sb.Length);
             sb.Append(System.Text.Encoding.ASCII.GetChars(arrValue, 0, iRet));

@@ -37,7 +37,7 @@ namespace Configuration
                 Common.LoadIni();
                 theForm = this;
 
-                WinDLL.VpsPutMessage(2, "Starting VPort Configuration.");
+                WinDLL.VpsPutMessage(WinDLL.LVDebug, "Starting VPort Configuration.");
 
                 //* VPort Registration first
                 WinDLL.VpsRegApplication() ;
@@ -280,7 +280,7 @@ namespace Configuration
                 cfgFolder = WinDLL.TsConfigFolder();
                 if (cfgFolder.Length > 0)
                 {
-                    bool bCanRun = false;
+                    bool bCannotRun = false;
                     string asCompTSKs = System.IO.Path.Combine(cfgFolder, "compts.ini");
                     string sUserName = Environment.UserName;
 
@@ -292,19 +292,19 @@ namespace Configuration
                     {
                         if (sValue[0] == '1')
                         {
-                            bCanRun = true;
+                            bCannotRun = true;
                             // * Check specific user IDs
                             sValue = IniI.IniReadValue("Users", sUserName);
                             if ((sValue != null) && (sValue.Length > 0))
                             {
                                 if (sValue[0] == '1')
                                 {
-                                    bCanRun = false;
+                                    bCannotRun = false;
                                 }
                             }
                         }
                     }
-                    if (bCanRun)
+                    if (bCannotRun)
                     {
                         MessageBox.Show("You have no permission to run VPort Configuration.", 
                             "VPortConfig", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -841,7 +841,7 @@ namespace Fenlatec.Windows.Forms.Configuration {
                     if (sMachineName.Length > 0) {
                         if (sInBox.Length > 0 && sInBox[sInBox.Length - 1] == '\\')
                             sInBox = sInBox.Substring(0, sInBox.Length - 1);
-                        sInBox = sInBox + "_" + sMachineName; ;
+                        sInBox = sInBox + "_" + sMachineName;
                     }
                 }
                 Process.Start(sInBox);
@@ -858,7 +858,7 @@ namespace Fenlatec.Windows.Forms.Configuration {
                 if (sMachineName.Length > 0) {
                     if (sOutBox.Length > 0 && sOutBox[sOutBox.Length - 1] == '\\')
                         sOutBox = sOutBox.Substring(0, sOutBox.Length - 1);
-                    sOutBox = sOutBox + "_" + sMachineName; ;
+                    sOutBox = sOutBox + "_" + sMachineName;
                 }
             }
             try {
